@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+
+public class CONYellowLightning : CONCharacter
+{
+    StunHitData _shData;
+
+    public override void Awake()
+    {
+        base.Awake();
+
+        createHitData();
+    }
+
+    public override void OnEnable()
+    {
+        base.OnEnable();
+
+        setStatus(eCharacterStatus.Idle);
+        NextState();
+    }
+
+    void createHitData()
+    {
+        _shData = new StunHitData();
+        _shData._hitType = eHitType.Normal;
+        _shData._nextData._nextType = eNextHit.None;
+    }
+
+    protected override void RangeAttack()
+    {
+        _shData._attackPower = new sAttackPower(getAttackPower());
+        _shData._hitMaxCount = _hitData._hitMaxCount;
+
+        Global.playParticle(ePrefabs.Fx_YellowLightning, _targetPos);
+        StartCoroutine("lightShot");
+    }
+
+    IEnumerator lightShot()
+    {
+        yield return new WaitForSeconds(0.1f);
+
+        CONEntity arrEn = GameSceneClass._gMGPool.createObj(ePrefabs.WideAreaAtk, _targetPos);
+
+        ((CONWAatk)arrEn).shoot(_targetPos, _myTeam, _shData, ePrefabs.None);
+    }
+
+}

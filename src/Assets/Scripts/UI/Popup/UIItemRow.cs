@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIItemRow : MonoBehaviour
+{
+	public UIItemCell[] _slotList;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PegasusLib;
+using Spine;
+using Spine.Unity;
+
+public class UIEtcTitle : MonoBehaviour
+{
+    GameObject dummyObj;
+
+    void Awake()
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIPopupSetting : MonoBehaviour
+{
+    private StringBuilder _sb;
+
+    public GameObject _closeBtnObj;
+
+    void Awake()
+    {
+        _sb = new StringBuilder();
+
+        if (_closeBtnObj != null)
+        {
+            _closeBtnObj.GetComponent<Button>().onClick.RemoveAllListeners();
+            _closeBtnObj.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                btnClickClose();
+            });
+        }
+    }
+
+    void btnClickClose()
+    {
+        MGSound._instance.playEff("fx_click_02", 1f, false);
+        gameObject.SetActive(false);
+    }
+}
