@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace UIRootGames {
     public class UIHeroSlotButton {
         public GameObject _btnObj;
         public ePrefabs _myKind;
@@ -241,4 +240,3 @@ namespace UIRootGames {
             }
         }
     }
-}

@@ -62,6 +62,6 @@ public class UIPopupAds : MonoBehaviour
         GameSceneClass._gUiCurrency.UpdateGold(rewardGold);
         GameSceneClass._gLobbyUiRoot._adsPopupObj.gameObject.SetActive(false);
         UserData._myAutoBalData.playCount = 0;
-        GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req(3);
+        GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req(3, 1);
     }
 }

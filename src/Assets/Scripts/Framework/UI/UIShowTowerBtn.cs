@@ -187,7 +187,7 @@ public class UIShowTowerBtn : MonoBehaviour
             if (detailPopupObj != null && detailPopupObj.gameObject.activeSelf)
             {
                 UICursorData._pickTowerName = eTowerName;
-                detailPopupObj.refreshTowerPopupData();
+                detailPopupObj.refreshTowerPopupData(null);
             }
 
             var deckIndex = UserData._myTowerData[eTowerName]._myDeckNum - 1;
@@ -221,7 +221,7 @@ public class UIShowTowerBtn : MonoBehaviour
         if (detailPopupObj != null && detailPopupObj.gameObject.activeSelf)
         {
             UICursorData._pickTowerName = eTowerName;
-            detailPopupObj.refreshTowerPopupData();
+            detailPopupObj.refreshTowerPopupData(null);
         }
 
         var deckIndex = UserData._myTowerData[eTowerName]._myDeckNum - 1;

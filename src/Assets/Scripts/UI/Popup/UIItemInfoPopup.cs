@@ -352,7 +352,7 @@ public class UIItemInfoPopup : UIPopup
 				#region 1번 옵션의 경우,
 				else if (i == 1)                            // 1(prefix 한 줄) ~ (_optionList.Count(n-1) 줄)
 				{
-					float[] ItemEqStatRange = prefixData.StatRange;
+					float[] ItemEqStatRange = prefixData.StatRange.ToArray();
 					//서픽스가 존재 할 경우
 					if (suffixData != null)
 					{
@@ -395,7 +395,7 @@ public class UIItemInfoPopup : UIPopup
 				#region 2번째, 3번째 옵션의 경우
 				else if(i > 1 && optionData != null)							//(1+1)(prefix 다음 줄) ~ N번째 줄
 				{
-					float[] ItemEqStatRange = optionData.StatRange;
+					float[] ItemEqStatRange = optionData.StatRange.ToArray();
 					if (optionData.SuffixIndex != -1)
 					{
 						if (ItemEqStatRange[0] % 1 == 0 && ItemEqStatRange[1] % 1 == 0)

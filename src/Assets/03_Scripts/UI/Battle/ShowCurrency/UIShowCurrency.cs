@@ -7,8 +7,6 @@ using DG.Tweening;
 
 
 
-namespace UIhowCurrencys
-{
     public class UIShowCurrency : MonoBehaviour {
         public GameObject _goldPlusBtn;
         public GameObject _jewelPlusBtn;
@@ -160,4 +158,3 @@ namespace UIhowCurrencys
             _nickNameText.text = UserData._nickName;
         }
     }
-}

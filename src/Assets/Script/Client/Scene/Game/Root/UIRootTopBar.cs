@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-namespace UIRootTopBars
-{
     public class UIRootTopBar : MonoBehaviour
     {
         private StringBuilder _sb;
@@ -281,4 +279,3 @@ namespace UIRootTopBars
             }
         }
     }
-}
