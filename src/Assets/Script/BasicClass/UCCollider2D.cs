@@ -196,12 +196,12 @@ public class UCCollider2D : MonoBehaviour
     {
         if(_colName.Equals("AttackCollider"))
         { // 자신의 충돌체가 공격범위 콜라이더인 경우
-            if(_myEn._myTeam == eTeamId.Team_1 ) _myColTag = eCollisionTag.AttackTeam1;
+            if(_myEn._myTeam == eTeam.Team1 ) _myColTag = eCollisionTag.AttackTeam1;
             else _myColTag = eCollisionTag.AttackTeam2;
         }
         else if (_colName.Equals("BeHitCollider"))
         { // 자신의 충돌체가 피격영역인 경우
-            if (_myEn._myTeam == eTeamId.Team_1) _myColTag = eCollisionTag.BeHitTeam1;
+            if (_myEn._myTeam == eTeam.Team1) _myColTag = eCollisionTag.BeHitTeam1;
             else _myColTag = eCollisionTag.BeHitTeam2;
         }
         else if(_colName.Equals("EntityTouchCol"))
@@ -214,7 +214,7 @@ public class UCCollider2D : MonoBehaviour
         }
         else if(_colName.Equals("HealCollider"))
         { // 자신의 충돌체가 힐감지 콜라이더입니다.
-            if (_myEn._myTeam == eTeamId.Team_1) _myColTag = eCollisionTag.HealTeam1;
+            if (_myEn._myTeam == eTeam.Team1) _myColTag = eCollisionTag.HealTeam1;
             else _myColTag = eCollisionTag.HealTeam2;
         }
         else _myColTag = eCollisionTag.None;//검사타겟 태그

@@ -5,8 +5,8 @@ public class MGGame : MonoBehaviour
     public MGTeam _gTeamManager;
     public MGStage _gStageManager;
     public MGWave _gWaveManager;
-    public MGHero.MGHero _gHeroManager;
-    public MGChamp.MGChamp _gChampManager;
+    public MGHero _gHeroManager;
+    public MGChamp _gChampManager;
     public MGBossWave _gBossWaveManager;
     public MGTowerGacha _gTowerGachaManager;
 
@@ -16,11 +16,12 @@ public class MGGame : MonoBehaviour
     {
         GameSceneClass._gMGGame = this;
         GameSceneClass._gColManager = new MGUCCollider2D();
+        GameSceneClass._gMGPool = new MGPool();
         _gTeamManager = new MGTeam();
-        _gHeroManager = new MGHero.MGHero();
+        _gHeroManager = new MGHero();
         _gStageManager = new MGStage();
         _gWaveManager = new MGWave();
-        _gChampManager = new MGChamp.MGChamp();
+        _gChampManager = new MGChamp();
         _gBossWaveManager = new MGBossWave();
         _gTowerGachaManager = new MGTowerGacha();
     }

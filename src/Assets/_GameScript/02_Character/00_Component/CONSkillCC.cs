@@ -105,7 +105,7 @@ public class CONSkillCC : MonoBehaviour {
 
     public void RunCC(BaseHitData inData)
     {
-        if (_myEn._myKind <= eMonKind.NPC_RIGHT)
+        if (_myEn is CONBoss)
         {
             return;
         }

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace MGHero
-{
     public class HeroCoolDown
     {
         public eTeam _team;
@@ -20,4 +18,3 @@ namespace MGHero
             _coolTime = 0.0f;
         }
     }
-}

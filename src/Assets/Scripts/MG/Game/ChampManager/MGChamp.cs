@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MGChamp;
 
-namespace MGChamp
-{
     public class MGChamp
     {
         private Dictionary<eTeam, List<CONChamp>> _conChampList;                  // 적 챔피언 리스트만 필요함..
@@ -191,4 +188,3 @@ namespace MGChamp
             return bRet;
         }
     }
-}

@@ -208,7 +208,7 @@ public class CONCharacter : CONEntity
 				{
 					this.beHit (oppoEn, oppoEn.getHitData ());
 				} 
-				else if (oppoEn._myTargetLv == eTargetLevel.BaseOnly && _myKind <= eCharacterKind.Base) 
+				else if (oppoEn._myTargetLv == eTargetLevel.BaseOnly && this is CONBoss) 
 				{
 					this.beHit (oppoEn, oppoEn.getHitData ());
 				} 
@@ -358,11 +358,11 @@ public class CONCharacter : CONEntity
 	// anotherfunction
 	protected void death()
 	{
-		if ((int)_myKind < (int)eCharacterKind.Tower_1 && getStatus () != eCharacterStatus.DeathAway && (int)_myKind > (int)eCharacterKind.Base) 
+		if (!(this is CONHero) && getStatus () != eCharacterStatus.DeathAway && !(this is CONBoss)) 
 		{
 			setStatus (eCharacterStatus.DeathAway);
 		} 
-		else if ((int)_myKind >= (int)eCharacterKind.Tower_1 && getStatus () != eCharacterStatus.Death) 
+		else if (this is CONHero && getStatus () != eCharacterStatus.Death) 
 		{
 			setStatus (eCharacterStatus.Death);
 		}
@@ -661,7 +661,7 @@ public class CONCharacter : CONEntity
 				}
 			}
 		}
-		else if (((int)getStatus () >= (int)eCharacterStatus.DamageOut) && ((int)getStatus () <= (int)eCharacterStatus.SkillReady)) 
+		else if (((int)getStatus () > (int)eCharacterStatus.DamageOut) && ((int)getStatus () <= (int)eCharacterStatus.SkillReady)) 
 		{
 			if (inStatus != eCharacterStatus.Catch && inStatus != eCharacterStatus.SkillOut) 
 			{
@@ -854,7 +854,7 @@ public class CONCharacter : CONEntity
 		{
 			yield return null;
 
-			if (_myKind > eCharacterKind.Base) 
+			if (!(this is CONBoss)) 
 			{
 				setStatus (eCharacterStatus.Move);
 			}
@@ -1096,7 +1096,7 @@ public class CONCharacter : CONEntity
 	{
 		sendDeathMsg ();
 
-		if ((int)_myKind < (int)eCharacterKind.Tower_1) 
+		if (!(this is CONHero)) 
 		{
 			_myVelocity = new Vector3 (_myVelocity.x * 0.5f, _myVelocity.y * -0.5f, 0);
 		}
@@ -1131,7 +1131,7 @@ public class CONCharacter : CONEntity
 
 			if (leftTime <= 0) 
 			{
-				if (_myKind >= eCharacterKind.Tower_1) 
+				if (this is CONHero) 
 				{
 					GameSceneClass._gMGGame._gHeroManager.heroDead ((CONHero)this, _myTeam);
 				}

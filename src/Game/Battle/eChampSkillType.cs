@@ -1,0 +1,8 @@
+public enum eChampSkillType
+{
+    None,
+    PowerAttack,
+    Invincible,
+    Summon,
+    Cure
+}

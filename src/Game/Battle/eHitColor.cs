@@ -1,0 +1,8 @@
+public enum eHitColor
+{
+    None,
+    Red,
+    Blue,
+    Purple,
+    Yellow
+}

@@ -1,0 +1,6 @@
+public enum eMonType
+{
+    Normal,
+    Boss,
+    Champ
+}

@@ -1,0 +1,5 @@
+public enum eMoveDir
+{
+    Left,
+    Right
+}

@@ -1,0 +1,7 @@
+public enum eNextHit
+{
+    None,
+    Start,
+    Update,
+    Exit
+}

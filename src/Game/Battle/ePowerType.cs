@@ -1,0 +1,5 @@
+public enum ePowerType
+{
+    Rate,
+    Value
+}

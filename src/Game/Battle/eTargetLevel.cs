@@ -1,0 +1,6 @@
+public enum eTargetLevel
+{
+    All,
+    GroundOnly,
+    BaseOnly
+}

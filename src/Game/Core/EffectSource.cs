@@ -1,0 +1,38 @@
+using UnityEngine;
+
+// One effect sound voice of MGSound's pool.
+public class EffectSource : MonoBehaviour
+{
+    public AudioSource mySource { get; private set; }
+    public string _clipName;
+
+    float _endTime;
+
+    void Awake()
+    {
+        mySource = GetComponent<AudioSource>();
+    }
+
+    // A looping voice stays taken until stopped; a one-shot frees itself when its clip has played.
+    public bool isFree
+    {
+        get { return !mySource.loop && Time.realtimeSinceStartup >= _endTime; }
+    }
+
+    public void play(string clipName, AudioClip clip, float vol, bool loop)
+    {
+        _clipName = clipName;
+        mySource.clip = clip;
+        mySource.volume = vol;
+        mySource.loop = loop;
+        mySource.Play();
+        _endTime = Time.realtimeSinceStartup + clip.length;
+    }
+
+    public void stop()
+    {
+        mySource.Stop();
+        mySource.loop = false;
+        _endTime = 0f;
+    }
+}

@@ -1,0 +1,6 @@
+// Screen class set by UIRoot from the screen size in inches.
+public enum eDeviceType
+{
+    Phone,
+    Tablet
+}

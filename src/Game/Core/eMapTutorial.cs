@@ -1,0 +1,7 @@
+// Map tutorials (UIMapTutorial).
+public enum eMapTutorial
+{
+    First,
+    BowMan,
+    Infinity
+}

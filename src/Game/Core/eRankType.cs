@@ -1,0 +1,6 @@
+// Rank popup tabs.
+public enum eRankType
+{
+    My,
+    World
+}

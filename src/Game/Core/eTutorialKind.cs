@@ -1,0 +1,7 @@
+// Lobby tutorial notices (UIPopupNotify.setTutorialData).
+public enum eTutorialKind
+{
+    BowmanLvup,
+    HeroLvup,
+    TowerLvup
+}

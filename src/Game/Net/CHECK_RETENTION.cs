@@ -1,0 +1,5 @@
+// check_retention reply
+public class CHECK_RETENTION
+{
+    public string success;
+}

@@ -1,0 +1,19 @@
+// Stands in for the InternetReachabilityVerifier plugin (plain stand-in): reports the network reachable and verified.
+using UnityEngine;
+
+public class InternetReachabilityVerifier : MonoBehaviour
+{
+    public enum Status
+    {
+        Offline,
+        PendingVerification,
+        Error,
+        Mismatch,
+        NetVerified
+    }
+
+    public Status CurrentNetStatus
+    {
+        get { return Status.NetVerified; }
+    }
+}

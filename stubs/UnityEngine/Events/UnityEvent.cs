@@ -1,0 +1,49 @@
+// Stand-in for Unity's events (UnityEngine.Events): plain listener lists that really call their listeners, as the UI's
+// events need; nothing persistent, nothing drawn.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        internal readonly List<System.Delegate> _calls = new List<System.Delegate>();
+
+        public void RemoveAllListeners()
+        {
+            _calls.Clear();
+        }
+
+        // A copy, so a listener may add or remove listeners while the event runs (as in Unity).
+        internal System.Delegate[] Calls()
+        {
+            return _calls.ToArray();
+        }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { _calls.Add(call); }
+        public void RemoveListener(UnityAction call) { _calls.Remove(call); }
+
+        public void Invoke()
+        {
+            foreach (System.Delegate d in Calls())
+                ((UnityAction)d)();
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { _calls.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { _calls.Remove(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (System.Delegate d in Calls())
+                ((UnityAction<T0>)d)(arg0);
+        }
+    }
+}
