@@ -22,7 +22,8 @@ public static class GameStart
         new[] { "MainCamera", "UIEtcTitleMainCam" },
     };
 
-    // MainScene: lobby, battle and town in one scene. UIRootLobby comes before MGGame, MGGame before UIRootGame.
+    // MainScene: lobby, battle and town in one scene. UIRootLobby comes before MGGame, MGGame before UIRootGame,
+    // which stays disabled until the battle first shows it.
     static readonly string[][] MainScene =
     {
         new[] { "Canvas", "UIRoot" },
@@ -34,11 +35,10 @@ public static class GameStart
         new[] { "MGBg", "MGBg" },
         new[] { "MGChampAi", "MGChampAi" },
         new[] { "MGAutoSkill", "MGAutoSkill" },
-        new[] { "Canvas/UIRootGame", "UIRootGame" },
+        new[] { "Canvas/UIRootGame", "UIRootGame", "inactive" },
         new[] { "Canvas/UIRootTown", "UIRootTown" },
         new[] { "Canvas/UIRootTownSub", "UIRootTownSub" },
         new[] { "Canvas/UIBuildTower", "UIBuildTower" },
-        new[] { "Canvas/UIItemBoard", "UIItemBoard" },
         new[] { "Canvas/UIItemBoxBoard", "UIItemBoxBoard" },
         new[] { "Canvas/UIGetItemPopup", "UIGetItemPopup" },
         new[] { "Canvas/UIItemInfoPopup", "UIItemInfoPopup" },
@@ -85,6 +85,8 @@ public static class GameStart
                 {
                     go.transform.SetParent(parent, false);
                 }
+                // A root the scene keeps disabled: its Awake waits until the game first shows it.
+                go.SetActive(root.Length < 3);
                 Type type = Type.GetType(root[1] + ", Assembly-CSharp") ?? Type.GetType(root[1] + ", Stubs");
                 if (type == null)
                 {

@@ -1,5 +1,5 @@
 // Stands in for BestHTTP (working replacement): requests run on System.Net.Http in the background; each finished request is
-// queued and its callback runs on the game loop, from a DontDestroyOnLoad runner's Update.
+// queued and its callback runs on the game loop, from a DontDestroyOnLoad runner's Update on the frame after the send.
 // HTTPManager.Busy tells whether any request is still in flight or waiting for its callback.
 using System;
 using System.Collections.Concurrent;
@@ -158,9 +158,11 @@ namespace BestHTTP
             Interlocked.Decrement(ref _inFlight);
         }
 
-        // Runs on the game loop: hands each finished request to its callback.
+        // Runs on the game loop: the frame after a request was sent waits for its answer (the server is on this machine),
+        // so a run repeats; then each finished request goes to its callback.
         internal static void DeliverFinished()
         {
+            SpinWait.SpinUntil(() => Volatile.Read(ref _inFlight) == 0, TimeSpan.FromSeconds(60));
             HTTPRequest request;
             while (_finished.TryDequeue(out request))
             {

@@ -110,15 +110,17 @@ namespace UnityEngine
         public int fontSize { get; set; }
     }
 
+    // A Play plays one burst for one second of game time, as the Animator's states do.
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        double _playEnd = -1;
+        public bool isPlaying { get { return Time.s_time < _playEnd; } }
         public bool isStopped { get { return !isPlaying; } }
-        public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Stop(bool withChildren) { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { _playEnd = Time.s_time + 1; }
+        public void Play(bool withChildren) { Play(); }
+        public void Stop() { _playEnd = -1; }
+        public void Stop(bool withChildren) { Stop(); }
+        public void Pause() { Stop(); }
         public void Clear() { }
     }
 

@@ -67,7 +67,7 @@ namespace UnityEngine
             Time.s_deltaTime = Time.Frame;
             Random.InitState(Random.DefaultSeed);
             Input.Reset();
-            Screen.SetResolution(1080, 1920, true);
+            Screen.SetResolution(1920, 1080, true);
             Application.persistentDataPath = persistentDataPath;
             Application.targetFrameRate = -1;
             Directory.CreateDirectory(persistentDataPath);

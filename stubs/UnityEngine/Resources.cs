@@ -4,7 +4,7 @@
 // .sprite Sprite, .spine Spine.Unity.SkeletonDataAsset, .audio AudioClip, .mat Material. An empty file is a blank asset
 // named after the file; a stand-in asset type reads its own file through Object.ReadPlaceholder.
 // A non-empty .prefab is JSON: { "active": true, "components": [ "TypeName", { "type": "TypeName", "fields": { ... } } ],
-// "children": [ { "name": "Child", ... } ] }. A component type is named in full or short (game scripts first, then the
+// "children": [ { "name": "Child", ... } ], "tag": "Tag" }; a child { "name": "Child", "include": "Folder/File" } is read from that file. A component type is named in full or short (game scripts first, then the
 // stand-ins). A field value that is an integer, for an array or List of Unity objects, makes that many blank children
 // ("_field0", "_field1" ...) carrying the element type (blank assets of those names for an asset type such as Sprite);
 // "@A/B" (or a JSON array of such) binds that child's object or component; anything else is converted to the field's type.
@@ -153,7 +153,14 @@ namespace UnityEngine
 
         static GameObject BuildNode(JObject j, string name, Transform parent, List<KeyValuePair<Component, JObject>> todo, string file)
         {
+            if (j["include"] != null)
+            {
+                // A child kept in its own placeholder file: { "name": "Child", "include": "Folder/File" } (path without .prefab).
+                file = Path.Combine(Host.ResourcesPath, (string)j["include"] + ".prefab");
+                j = JObject.Parse(File.ReadAllText(file));
+            }
             var go = new GameObject(name, parent, (bool?)j["active"] ?? true, true);
+            if (j["tag"] != null) go.tag = (string)j["tag"];
             foreach (JToken ct in j["components"] ?? new JArray())
             {
                 string typeName = ct.Type == JTokenType.String ? (string)ct : (string)ct["type"];

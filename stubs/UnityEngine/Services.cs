@@ -185,7 +185,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        internal static int s_width = 1080, s_height = 1920;
+        internal static int s_width = 1920, s_height = 1080;
 
         public static int width { get { return s_width; } }
         public static int height { get { return s_height; } }

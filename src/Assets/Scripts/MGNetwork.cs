@@ -49,6 +49,7 @@ public class MGNetwork : MonoBehaviour
     private void Awake()
     {
         GameSceneClass._gNetworkManager = this;
+        GameSceneClass._gIRVManager = (InternetReachabilityVerifier)FindObjectOfType(typeof(InternetReachabilityVerifier));
         DBLoader.Init();
 
         GameDataEditor.GDEDataManager.Init("gde_data", false);

@@ -118,6 +118,7 @@ public enum ePrefabs
     Tower_Bomb2,
     Tower_Bomb3,
     Tower_IceStone1,
+    MinionArrow,
 
     // Effects
     Fx_ArcherSkill = 3200,

@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// The chosen stage of the map and its start button
-public class UIStageDetail : UIPopup
+// The chosen stage of the map and its start button: a panel of the map (its star reward box _uiGetBox opens from the map too)
+public class UIStageDetail : MonoBehaviour
 {
     public Text _txtTitle;
     public Text _txtStamina;
@@ -15,7 +15,6 @@ public class UIStageDetail : UIPopup
         _stageData = stageData;
         _txtTitle.text = string.Format("STAGE {0}", (_stageData._idx - 1) % 50 + 1);
         _txtStamina.text = string.Format("-{0}", GetNeedStamina());
-        gameObject.SetActive(true);
     }
 
     // Stamina per difficulty (stages 1-50, 51-100, 101-150)
@@ -53,7 +52,6 @@ public class UIStageDetail : UIPopup
             GameSceneClass._gMGGame._gStageManager.startWave();
             GameSceneClass._gGameUiRoot.ResetStorageMaxPopup();
             GameSceneClass._gTopBarUiRoot._topSubOption.SetActive(false);
-            gameObject.SetActive(false);
         }
         else
         {

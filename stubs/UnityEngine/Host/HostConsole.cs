@@ -1,6 +1,7 @@
 // The host's input and display in place of the screen and touch (part of the Unity stand-in): typed commands are the
 // player's touches and `show` prints what the screen would show.
-// Commands: wait SECONDS, tap PATH, send PATH METHOD [ARG], type PATH TEXT, show [PATH], quit.
+// Commands: wait SECONDS, tap PATH, send PATH METHOD [ARG], type PATH TEXT, show [PATH], quit. `send PATH SetActive 1|0`
+// is GameObject.SetActive (an inspector-wired open/close of a scene object, which may be inactive).
 // PATH is "Root/Child/..." from a root (or from the first active object of that first name), or one name searched
 // breadth-first over the active objects.
 using System;
@@ -223,6 +224,17 @@ namespace UnityEngine
             if (words.Length < 2)
             {
                 Error("send needs PATH METHOD [ARG]");
+                return;
+            }
+            if (words[1] == "SetActive" && words.Length == 3)
+            {
+                // GameObject.SetActive, as a button wired in the inspector opens or closes a scene object (it may be inactive).
+                GameObject target = Find(words[0]);
+                if (target == null)
+                    Error("no object " + words[0]);
+                else
+                    target.SetActive(words[2] != "0");
+                Host.Step();
                 return;
             }
             GameObject go = Active(words[0]);

@@ -255,7 +255,7 @@ public class UITowerDetailPopup : MonoBehaviour
         int Reinforce1 = DBLoader.GetUpgradeData("TowerReinforce" + UserData._myTowerData[UICursorData._pickTowerName]._starGrade).CostFirst * (reinforce1Lv + 1);
         double _numRe = Math.Ceiling(Reinforce1 * (1 + (UserTownData.GetUpgradeCnt("bldg_lab_05") * DBLoader.GetBldgData("bldg_lab_05").UpgradeVal)));
 
-        GameSceneClass._gUiCurrency.UpdateEnhanceStone(-_numRe);
+        GameSceneClass._gUiCurrency.UpdateEnhanceStone(-_numRe, true);
         UserData._myTowerData[UICursorData._pickTowerName]._reinforce1Lv += 1;
         UserData._myTowerData[UICursorData._pickTowerName]._obtainNum -= reinforce1NeedNum;
 
@@ -270,7 +270,7 @@ public class UITowerDetailPopup : MonoBehaviour
         int Reinforce2 = DBLoader.GetUpgradeData("TowerReinforce" + UserData._myTowerData[UICursorData._pickTowerName]._starGrade).CostFirst * (reinforce2Lv + 1);
         double _nunRe2 = Math.Ceiling(Reinforce2 * (1 + UserTownData.GetUpgradeCnt("bldg_lab_05") * DBLoader.GetBldgData("bldg_lab_05").UpgradeVal));
 
-        GameSceneClass._gUiCurrency.UpdateEnhanceStone(-_nunRe2);
+        GameSceneClass._gUiCurrency.UpdateEnhanceStone(-_nunRe2, true);
         UserData._myTowerData[UICursorData._pickTowerName]._reinforce2Lv += 1;
         UserData._myTowerData[UICursorData._pickTowerName]._obtainNum -= reinforce2NeedNum;
 

@@ -166,15 +166,15 @@ public class Worker : MonoBehaviour
                                 (DBLoader.GetStageData(UserStageData._bestStageIdx).
                                 StageRewardMoney1[0] * _workerGoldVal);
                                 goldW *= 1 + UserItemData._itemBaseData._itemWorkerGetAmount;
-                                GameSceneClass._gUiCurrency.UpdateGold(goldW);
+                                GameSceneClass._gUiCurrency.UpdateGold(goldW, true);
                                 break;
                             case eWorkerType.JewelWorker:
                                 double jewelW = Math.Round(1 * (1 + UserItemData._itemBaseData._itemWorkerGetAmount), 0);
-                                GameSceneClass._gUiCurrency.UpdateJewel((int)jewelW);
+                                GameSceneClass._gUiCurrency.UpdateJewel((int)jewelW, true);
                                 break;
                             case eWorkerType.WoodWorker:
                                 double woodW = Math.Round(1 * (1 + UserItemData._itemBaseData._itemWorkerGetAmount), 0);
-                                GameSceneClass._gUiCurrency.UpdateWood((int)woodW);
+                                GameSceneClass._gUiCurrency.UpdateWood((int)woodW, true);
                                 break;
                         }
                     });
@@ -193,15 +193,15 @@ public class Worker : MonoBehaviour
                                 (DBLoader.GetStageData(UserStageData._bestStageIdx).
                                 StageRewardMoney1[0] * _workerGoldVal);
                             goldW *= 1 + UserItemData._itemBaseData._itemWorkerGetAmount;
-                            GameSceneClass._gUiCurrency.UpdateGold(goldW);
+                            GameSceneClass._gUiCurrency.UpdateGold(goldW, true);
                             break;
                         case eWorkerType.JewelWorker:
                             double jewelW = Math.Round(1 * (1 + UserItemData._itemBaseData._itemWorkerGetAmount), 0);
-                            GameSceneClass._gUiCurrency.UpdateJewel((int)jewelW);
+                            GameSceneClass._gUiCurrency.UpdateJewel((int)jewelW, true);
                             break;
                         case eWorkerType.WoodWorker:
                             double woodW = Math.Round(1 * (1 + UserItemData._itemBaseData._itemWorkerGetAmount), 0);
-                            GameSceneClass._gUiCurrency.UpdateWood((int)woodW);
+                            GameSceneClass._gUiCurrency.UpdateWood((int)woodW, true);
                             break;
                     }
                 }

@@ -783,7 +783,7 @@ public class UIRootLobby : MonoBehaviour
                     if (UserData._myRealGold >= _gateUpgradeGold)
                     {
                         _castleBtnCnt++;
-                        GameSceneClass._gUiCurrency.UpdateGold(-_gateUpgradeGold);
+                        GameSceneClass._gUiCurrency.UpdateGold(-_gateUpgradeGold, true);
                         UserData._GateLevel += 1;
                         int maxLv = UserData._GateLevel;
                         if (maxLv >= 45)
@@ -828,7 +828,7 @@ public class UIRootLobby : MonoBehaviour
                     {
                        
                         UserData._myGateData.enhanceLv += 1;
-                        GameSceneClass._gUiCurrency.UpdateEnhanceStone(-needHpVal_realCost);
+                        GameSceneClass._gUiCurrency.UpdateEnhanceStone(-needHpVal_realCost, true);
 
                         UserData._myGateData.enhanceNeedNum = enhanceNeedNum;
                         CONCharacter bossEn = (CONCharacter)GameSceneClass._gMGGame._gStageManager._baseEn[0];
@@ -1534,7 +1534,7 @@ public class UIRootLobby : MonoBehaviour
     {
         if (UserData._myRealGold >= GameSceneClass._gLevelUpBtn._priceLv10)
         {
-            GameSceneClass._gUiCurrency.UpdateGold(-GameSceneClass._gLevelUpBtn._priceLv10);
+            GameSceneClass._gUiCurrency.UpdateGold(-GameSceneClass._gLevelUpBtn._priceLv10, true);
 
             UserData._GateLevel += GameSceneClass._gLevelUpBtn._upCnt10;
 
@@ -1567,7 +1567,7 @@ public class UIRootLobby : MonoBehaviour
     {
         if (UserData._myRealGold >= GameSceneClass._gLevelUpBtn._priceLv100)
         {
-            GameSceneClass._gUiCurrency.UpdateGold(-GameSceneClass._gLevelUpBtn._priceLv100);
+            GameSceneClass._gUiCurrency.UpdateGold(-GameSceneClass._gLevelUpBtn._priceLv100, true);
 
             UserData._GateLevel += GameSceneClass._gLevelUpBtn._upCnt100;
             int maxLv = UserData._GateLevel;
