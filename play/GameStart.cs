@@ -19,6 +19,7 @@ public static class GameStart
         new[] { "AppsFlyerManager", "AppsFlyerManager" },
         new[] { "Canvas", "UIRoot" },
         new[] { "Canvas/UIRootTitle", "UIRootTitle" },
+        new[] { "Canvas/UIShowVersion", "UIShowVersion" },
         new[] { "MainCamera", "UIEtcTitleMainCam" },
     };
 
@@ -47,6 +48,7 @@ public static class GameStart
         new[] { "Canvas/UIKeyPopup", "UIKeyPopup" },
         new[] { "Canvas/UIShopPackagePopup", "UIShopPackagePopup" },
         new[] { "Canvas/UIBoxPackage", "UIBoxPackage" },
+        new[] { "TimedRewards", "NiobiumStudios.TimedRewards" },
     };
 
     // Settings: the server stand-in's address and the save folder, from the command line or the environment.

@@ -1,6 +1,8 @@
 // Stands in for the game's server (plain stand-in): the command line of GameServer.Server.
 // dotnet run --project stubs/GameServer -- --port 5080 [--version 1.7.83] [--data PATH] [--interstitial COND:VALUE:TIMING[,...]]
+//   [--mail IID:QTY[,...]] (mail each new player finds; default 0:1000) [--fail CMD[,...]] (commands answered success "false")
 using System;
+using System.Linq;
 using System.Threading;
 
 namespace GameServer
@@ -22,6 +24,13 @@ namespace GameServer
                     case "--interstitial":
                         foreach (string c in args[i + 1].Split(','))
                             server.Interstitials.Add(c.Split(':'));
+                        break;
+                    case "--mail":
+                        server.WelcomeMail = args[i + 1].Split(',', StringSplitOptions.RemoveEmptyEntries)
+                            .Select(m => Array.ConvertAll(m.Split(':'), int.Parse)).ToList();
+                        break;
+                    case "--fail":
+                        server.Fail.UnionWith(args[i + 1].Split(','));
                         break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);

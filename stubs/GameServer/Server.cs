@@ -1,5 +1,6 @@
 // Stands in for the game's server (plain stand-in): answers MGNetwork's protocols on 127.0.0.1 in the form MGNetwork reads.
 // State lives in memory: users by ca_uid (found again by device_id), nicknames, best waves, mail. Purchases are always refused.
+// Its clock is fixed (Today), so replies repeat. Besides the game's commands it takes message_send {ca_uid, iid, qty} to put mail in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +31,6 @@ namespace GameServer
         long _order;
         HttpListener _listener;
         Thread _thread;
-        string _version;
 
         public string Url { get; private set; }
         // Path of the game's data file served by game_data_sheet_file (null: src/Resources/gde_data.json found upward).
@@ -38,6 +38,14 @@ namespace GameServer
         // Interstitial ad conditions sent by check_auth: each { condition, condition_value, timing_value }. Empty by default.
         public List<string[]> Interstitials = new List<string[]>();
         public TextWriter Log;
+        // The game version check_version announces ("1.7.83"); null answers the client's own.
+        public string Version;
+        // Mail every new player finds: each { iid, qty } (iid 0 gold, 1 wood, 2 jewel, 3 enhance stone).
+        public List<int[]> WelcomeMail = new List<int[]> { new[] { 0, 1000 } };
+        // Commands answered with success "false" (to try the game's error paths).
+        public HashSet<string> Fail = new HashSet<string>();
+        // The server's date: the day the game clock starts.
+        public static readonly DateTime Today = new DateTime(2020, 4, 1);
 
         // port 0 picks a free port. version: the game version to announce ("1.7.83"); null answers the client's own.
         public void Start(int port, string version = null)
@@ -49,7 +57,7 @@ namespace GameServer
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            _version = version == null ? null : version.Replace(".", string.Empty);
+            Version = version ?? Version;
             Url = "http://127.0.0.1:" + port + "/";
             _listener = new HttpListener();
             _listener.Prefixes.Add(Url);
@@ -137,7 +145,7 @@ namespace GameServer
                 switch (cmd)
                 {
                     case "check_version":
-                        result["version"] = _version ?? Str(p, "version");
+                        result["version"] = Version == null ? Str(p, "version") : Version.Replace(".", string.Empty);
                         break;
                     case "check_auth":
                         if (me == null)
@@ -147,7 +155,7 @@ namespace GameServer
                         result["ca_uid"] = me.CaUid;
                         result["nickname"] = me.Nickname;
                         result["pay_cnt"] = me.PayCnt.ToString();
-                        result["now_date"] = Date(DateTime.UtcNow);
+                        result["now_date"] = Date(Today);
                         result["interstitial"] = new JArray(Interstitials.Select(c => new JObject
                         {
                             ["is_target"] = "Y",
@@ -206,6 +214,12 @@ namespace GameServer
                         success = me != null && me.Mail.RemoveAll(m => (string)m["mid"] == Str(p, "mid")) > 0;
                         result["mid"] = Str(p, "mid");
                         break;
+                    case "message_send":
+                        int iid, qty;
+                        success = int.TryParse(Str(p, "iid"), out iid) & int.TryParse(Str(p, "qty"), out qty) && me != null;
+                        if (success)
+                            AddMail(me, iid, qty);
+                        break;
                     case "check_retention":
                     case "log_game_wave":
                     case "log_interstitial":
@@ -215,6 +229,8 @@ namespace GameServer
                         break;
                 }
 
+                if (Fail.Contains(cmd))
+                    success = false;
                 JObject reply = new JObject { ["id"] = int.Parse(Str(req, "id", "0")), ["success"] = success ? "true" : "false", ["result"] = result };
                 return new JArray(reply).ToString(Newtonsoft.Json.Formatting.None);
             }
@@ -224,17 +240,23 @@ namespace GameServer
         {
             User u = new User { CaUid = (_nextUid++).ToString(), DeviceId = deviceId };
             u.Nickname = "Guest" + u.CaUid;
-            // a new player starts with one welcome mail: gold (iid 0)
+            foreach (int[] m in WelcomeMail)
+                AddMail(u, m[0], m[1]);
+            _users[u.CaUid] = u;
+            return u;
+        }
+
+        // Mail kept 7 days; its text is the game's UI_Mail_Title1/UI_Mail_Message1.
+        void AddMail(User u, int iid, int qty)
+        {
             u.Mail.Add(new JObject
             {
                 ["mid"] = (_nextMid++).ToString(),
-                ["iid"] = "0",
-                ["qty"] = "1000",
-                ["limit_date"] = Date(DateTime.UtcNow.AddDays(7)),
+                ["iid"] = iid.ToString(),
+                ["qty"] = qty.ToString(),
+                ["limit_date"] = Date(Today.AddDays(7)),
                 ["message_form"] = "1"
             });
-            _users[u.CaUid] = u;
-            return u;
         }
 
         List<User> Ranked()

@@ -1,5 +1,6 @@
 // Stands in for the Google Mobile Ads SDK (plain stand-in): an ad loads a frame after LoadAd (OnAdLoaded on the game loop) and
-// stays loaded; Show() opens it and it closes at once (a rewarded video first pays Reward "coin" x1). Each show is written as
+// stays loaded; Show() opens it and it closes at once (a rewarded video first pays Reward "coin" x1; an interstitial pauses the
+// game (Host.Pause) for a frame and closes as it resumes). Each show is written as
 // "Ad shown: <kind>" to Debug.Log and kept in MobileAds.Shown.
 using System;
 using System.Collections.Generic;
@@ -124,7 +125,16 @@ namespace GoogleMobileAds.Api
             }
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             MobileAds.Record("interstitial");
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            // the full-screen ad sends the game to the background the frame after, and closing it brings it back a frame later
+            AdsRunner.NextFrame(() =>
+            {
+                Host.Pause(true);
+                AdsRunner.NextFrame(() =>
+                {
+                    OnAdClosed?.Invoke(this, EventArgs.Empty);
+                    Host.Pause(false);
+                });
+            });
         }
 
         public void Destroy()

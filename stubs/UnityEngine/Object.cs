@@ -215,7 +215,10 @@ namespace UnityEngine
             if (t.IsValueType || v is string) return true;
             if (IsUnityEvent(t))
             {
-                r = Activator.CreateInstance(t, true);
+                var e = (Events.UnityEventBase)Activator.CreateInstance(t, true);
+                foreach (KeyValuePair<GameObject, string> call in ((Events.UnityEventBase)v)._persistent)
+                    e._persistent.Add(new KeyValuePair<GameObject, string>(map.TryGetValue(call.Key, out Object g) ? (GameObject)g : call.Key, call.Value));
+                r = e;
                 return true;
             }
             if (depth > 8) return false;

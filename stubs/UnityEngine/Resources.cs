@@ -7,7 +7,8 @@
 // "children": [ { "name": "Child", ... } ], "tag": "Tag" }; a child { "name": "Child", "include": "Folder/File" } is read from that file. A component type is named in full or short (game scripts first, then the
 // stand-ins). A field value that is an integer, for an array or List of Unity objects, makes that many blank children
 // ("_field0", "_field1" ...) carrying the element type (blank assets of those names for an asset type such as Sprite);
-// "@A/B" (or a JSON array of such) binds that child's object or component; anything else is converted to the field's type.
+// "@A/B" (or a JSON array of such) binds that child's object or component ("@.." steps up to the parent, as in "@../B");
+// for an event field, [ "@A/B/Method" ] are the inspector's calls: the event's value sent to Method of B (SetActive sets it); anything else is converted to the field's type.
 // Blank-object rules (Object.cs) run after the fields are set. Loaded prefabs are assets: outside the scene, no Awake;
 // Instantiate makes live copies.
 using System;
@@ -196,7 +197,17 @@ namespace UnityEngine
                 JToken v = p.Value;
                 try
                 {
-                    if (unityElements && v.Type == JTokenType.Integer)
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(ft))
+                    {
+                        // The inspector's calls: "@Path/Method" sends the event's value to that object (SetActive sets it).
+                        foreach (string call in v.Values<string>())
+                        {
+                            int slash = call.LastIndexOf('/');
+                            GameObject target = (GameObject)Bind(c, slash < 0 ? "@" : call.Substring(0, slash), typeof(GameObject), file);
+                            ((Events.UnityEventBase)f.GetValue(c))._persistent.Add(new KeyValuePair<GameObject, string>(target, call.Substring(slash + 1)));
+                        }
+                    }
+                    else if (unityElements && v.Type == JTokenType.Integer)
                     {
                         int n = (int)v;
                         var items = new List<object>();
@@ -249,7 +260,11 @@ namespace UnityEngine
         // "@A/B": that child (relative to the component's object) as a GameObject, Transform or component (added if missing).
         static object Bind(Component c, string path, Type type, string file)
         {
-            Transform t = c._go._transform.Find(path.Substring(1));
+            Transform t = c._go._transform;
+            path = path.Substring(1);
+            for (; path == ".." || path.StartsWith("../"); path = path.Substring(Math.Min(3, path.Length)))
+                t = t == null ? null : t._parent;
+            t = t == null ? null : t.Find(path);
             if (t == null)
             {
                 Debug.LogWarning(file + ": no child " + path);

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -49,7 +50,7 @@ namespace GrowTower.Tests
         // A new process starts with the game's static state as its initializers set it; tests share one process.
         static void ResetGameStatics()
         {
-            foreach (Type type in typeof(GameSceneClass).Assembly.GetTypes())
+            foreach (System.Type type in typeof(GameSceneClass).Assembly.GetTypes())
             {
                 if (type.IsGenericTypeDefinition)
                 {
@@ -64,7 +65,12 @@ namespace GrowTower.Tests
                 }
                 if (type.TypeInitializer != null)
                 {
-                    type.TypeInitializer.Invoke(null, null);
+                    // Invoking a type initializer through reflection does not run it again; a call emitted in IL does.
+                    DynamicMethod rerun = new DynamicMethod("cctor", null, System.Type.EmptyTypes, type.Module, true);
+                    ILGenerator il = rerun.GetILGenerator();
+                    il.Emit(OpCodes.Call, type.TypeInitializer);
+                    il.Emit(OpCodes.Ret);
+                    ((Action)rerun.CreateDelegate(typeof(Action)))();
                 }
             }
         }

@@ -49,6 +49,7 @@ public class MGHero
         hero.setPosition(new Vector3(Environments._genPos1 + 10.5f + inSlot * 0.8f, pos.y, pos.z));
         hero.initChar(UserData._myHeroData[inKind]._myLv, UserData._myHeroData[inKind]._enhanceLv);
         addHeroDicList(inKind, hero);
+        UserData._myHeroData[inKind]._myDeckNum = inSlot + 1;
         return hero;
     }
 

@@ -39,10 +39,11 @@ public class MGScene : MonoBehaviour
         }
     }
 
-    // The canvas popups are put under.
+    // The root popups are put under: kept across scene loads, as the popups made on it (the server popups at
+    // check_auth, energy, tutorials) are made once and kept (DontDestroyOnLoad).
     public Transform _uiRootTransform
     {
-        get { return GameSceneClass._gUiRoot != null ? GameSceneClass._gUiRoot.transform : null; }
+        get { return transform; }
     }
 
     // The town side buttons, sent behind lobby notices.
@@ -202,7 +203,7 @@ public class MGScene : MonoBehaviour
     // The battle root sits inactive under the canvas until the first battle wakes it.
     GameObject findGameRoot()
     {
-        Transform root = _uiRootTransform;
+        Transform root = GameSceneClass._gUiRoot != null ? GameSceneClass._gUiRoot.transform : null;
         Transform gameTs = root != null ? root.Find(GAME_ROOT_NAME) : null;
         if (gameTs != null)
         {

@@ -1,5 +1,5 @@
 // Stand-in for Unity's events (UnityEngine.Events): plain listener lists that really call their listeners, as the UI's
-// events need; nothing persistent, nothing drawn.
+// events need, plus the scene's persistent calls that a placeholder gives; nothing drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -10,6 +10,21 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<System.Delegate> _calls = new List<System.Delegate>();
+
+        // The scene's own calls (the inspector's, read from a placeholder): the event's value sent to a method of an object
+        // (SetActive sets it active); run first, kept by RemoveAllListeners, copied with the object.
+        internal readonly List<KeyValuePair<GameObject, string>> _persistent = new List<KeyValuePair<GameObject, string>>();
+
+        internal void InvokePersistent(object arg)
+        {
+            foreach (KeyValuePair<GameObject, string> call in _persistent.ToArray())
+            {
+                if (call.Value == "SetActive")
+                    call.Key.SetActive(System.Convert.ToBoolean(arg));
+                else
+                    call.Key.SendMessage(call.Value, arg);
+            }
+        }
 
         public void RemoveAllListeners()
         {
@@ -30,6 +45,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent(null);
             foreach (System.Delegate d in Calls())
                 ((UnityAction)d)();
         }
@@ -42,6 +58,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (System.Delegate d in Calls())
                 ((UnityAction<T0>)d)(arg0);
         }

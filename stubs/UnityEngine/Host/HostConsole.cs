@@ -1,9 +1,9 @@
 // The host's input and display in place of the screen and touch (part of the Unity stand-in): typed commands are the
 // player's touches and `show` prints what the screen would show.
-// Commands: wait SECONDS, tap PATH, send PATH METHOD [ARG], type PATH TEXT, show [PATH], quit. `send PATH SetActive 1|0`
+// Commands: wait SECONDS, tap PATH, drag FROM TO, send PATH METHOD [ARG], type PATH TEXT, show [PATH], pause, resume, quit. `send PATH SetActive 1|0`
 // is GameObject.SetActive (an inspector-wired open/close of a scene object, which may be inactive).
 // PATH is "Root/Child/..." from a root (or from the first active object of that first name), or one name searched
-// breadth-first over the active objects.
+// breadth-first over the active objects; below the first name, "Name#2" is the second child of that name.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,6 +49,9 @@ namespace UnityEngine
                     case "tap":
                         Tap(rest);
                         break;
+                    case "drag":
+                        Drag(rest);
+                        break;
                     case "send":
                         Send(rest);
                         break;
@@ -57,6 +60,11 @@ namespace UnityEngine
                         break;
                     case "show":
                         Show(rest);
+                        break;
+                    case "pause":
+                    case "resume":
+                        // The app sent to the background and back, as the OS does.
+                        Host.Pause(words[0] == "pause");
                         break;
                     case "quit":
                         Application.Quit();
@@ -122,10 +130,13 @@ namespace UnityEngine
         {
             for (int n = 1; n < names.Length; n++)
             {
+                // "Name#2": the second child of that name (clones of one template share a name)
+                string[] nth = names[n].Split('#');
+                int want = nth.Length == 2 ? int.Parse(nth[1], CultureInfo.InvariantCulture) : 0;
                 List<Transform> next = new List<Transform>();
                 foreach (Transform t in level)
-                    for (int i = 0; i < t.childCount; i++)
-                        if (t.GetChild(i).name == names[n])
+                    for (int i = 0, k = 0; i < t.childCount; i++)
+                        if (t.GetChild(i).name == nth[0] && (want == 0 || ++k == want))
                             next.Add(t.GetChild(i));
                 level = next;
             }
@@ -141,8 +152,28 @@ namespace UnityEngine
         static void Tap(string path)
         {
             GameObject go = Active(path);
-            if (go == null)
+            if (go != null)
+                Press(go, go);
+        }
+
+        // A press on FROM moved onto TO and released there: down on FROM, up at TO's point with TO under the pointer, and
+        // the click as Unity gives it without drag handlers (when the pressed handler is also TO's nearest click handler).
+        static void Drag(string rest)
+        {
+            string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 2)
+            {
+                Error("drag needs FROM TO");
                 return;
+            }
+            GameObject from = Active(words[0]);
+            GameObject to = from == null ? null : Active(words[1]);
+            if (to != null)
+                Press(from, to);
+        }
+
+        static void Press(GameObject go, GameObject to)
+        {
             EventSystem system = EventSystem.current;
             PointerEventData data = new PointerEventData(system);
             data.position = ScreenPoint(go);
@@ -162,8 +193,11 @@ namespace UnityEngine
                 pressed = Handler<IPointerClickHandler>(go);
             data.pointerPress = pressed;
 
+            data.position = ScreenPoint(to);
+            data.pointerEnter = to;
+            Input._mousePosition = new Vector3(data.position.x, data.position.y, 0f);
             Deliver<IPointerUpHandler>(pressed, h => h.OnPointerUp(data));
-            if (pressed != null && pressed == Handler<IPointerClickHandler>(go))
+            if (pressed != null && pressed == Handler<IPointerClickHandler>(to))
                 Deliver<IPointerClickHandler>(pressed, h => h.OnPointerClick(data));
             Host.Step();
         }

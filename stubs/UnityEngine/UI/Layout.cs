@@ -1,5 +1,5 @@
-// Stand-in for Unity's UI (UnityEngine.UI): ScrollRect, layout groups, CanvasScaler, Shadow/Outline. Plain data holders;
-// nothing is laid out or drawn.
+// Stand-in for Unity's UI (UnityEngine.UI): ScrollRect, layout groups, CanvasScaler, Shadow/Outline. Plain data holders,
+// except that layout groups place their children; nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -25,17 +25,37 @@ namespace UnityEngine.UI
     {
     }
 
+    // Lays its active children out one after another from its origin, each child's size plus spacing apart (right, or down),
+    // at the end of every frame while it is active, as Unity's layout rebuild does.
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
-        public float spacing { get; set; }
+        [SerializeField] protected float m_Spacing;
+
+        public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+
+        internal abstract int Axis { get; }
+
+        void LateUpdate()
+        {
+            float at = 0f;
+            foreach (Transform child in transform)
+            {
+                if (!child.gameObject.activeSelf)
+                    continue;
+                child.localPosition = Axis == 0 ? new Vector3(at, 0f, 0f) : new Vector3(0f, -at, 0f);
+                at += ((RectTransform)child).sizeDelta[Axis] + m_Spacing;
+            }
+        }
     }
 
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
+        internal override int Axis { get { return 0; } }
     }
 
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
+        internal override int Axis { get { return 1; } }
     }
 
     public class CanvasScaler : UIBehaviour

@@ -72,7 +72,9 @@ namespace UnityEngine.UI
             set { _graphic = value; }
         }
 
-        public ToggleGroup group { get; set; }
+        [SerializeField] ToggleGroup m_Group;
+
+        public ToggleGroup group { get { return m_Group; } set { m_Group = value; } }
 
         // As Unity: a group keeps one toggle on (unless it allows none) and switches the others off first.
         public bool isOn

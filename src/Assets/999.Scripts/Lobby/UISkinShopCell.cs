@@ -299,7 +299,8 @@ public class UISkinShopCell : MonoBehaviour
 			//골드
 			case 0:
 			{
-				GameSceneClass._gUiCurrency.UpdateGold(-_skinData.NeedValue);
+				GameSceneClass._gUiCurrency.UpdateGold(-_skinData.NeedValue, true);
+				UserSkinData.SetUpgradeCnt(_skinData.Index);
 				break;
 			}
 			//광고
@@ -330,8 +331,9 @@ public class UISkinShopCell : MonoBehaviour
 			//우드 젬 동시
 			case 5:
 			{
-				GameSceneClass._gUiCurrency.UpdateWood(-_skinData.NeedValue);
-				GameSceneClass._gUiCurrency.UpdateJewel(-_skinData.NeedValue);
+				GameSceneClass._gUiCurrency.UpdateWood(-_skinData.NeedValue, true);
+				GameSceneClass._gUiCurrency.UpdateJewel(-_skinData.NeedValue, true);
+				UserSkinData.SetUpgradeCnt(_skinData.Index);
 				break;
 			}
 		}

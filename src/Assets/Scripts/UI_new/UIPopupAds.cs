@@ -59,7 +59,7 @@ public class UIPopupAds : MonoBehaviour
     void RewardDone()
     {
         Debug.Log("RewardDone");
-        GameSceneClass._gUiCurrency.UpdateGold(rewardGold);
+        GameSceneClass._gUiCurrency.UpdateGold(rewardGold, true);
         GameSceneClass._gLobbyUiRoot._adsPopupObj.gameObject.SetActive(false);
         UserData._myAutoBalData.playCount = 0;
         GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req(3, 1);

@@ -212,8 +212,10 @@ public class UIPopupCheckUpdate : MonoBehaviour {
         intotheGamePanelObj.SetActive(true);
 
     }
+    // MainScene through the loading screen, as the title shown by intotheGamePanelObj does: a direct load dropped the
+    // title before it loaded the battle prefabs (Prefabs/Game) MainScene needs.
     public void goToGameScene()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene("MainScene");
+        MGScene.instance.changeSceneWithLoading(eSceneName.Lobby);
     }
 }

@@ -306,6 +306,18 @@ public class MGStage
                         }
                         PlayerPrefEx.setClass("_myWaveData", UserData._myWaveData);
 
+                        // a stage of the map is cleared; any other wave goes on as the infinity wave (NEXT WAVE of the result)
+                        if (UserStageData._selectStage != null)
+                        {
+                            UserStageData._selectStage._clear = true;
+                        }
+                        else
+                        {
+                            UserStageData._ifIdx = UserData._myWaveData.idx - DBLoader.extraValDts[0].IFPlusIdx;
+                            UserStageData._ifBsetIdx = Math.Max(UserStageData._ifBsetIdx, UserStageData._ifIdx);
+                        }
+                        UserStageData.SaveData();
+
                         UserData._myAutoBalData.winCount += 1;
                         UserData._myAutoBalData.lossCount = 0;
                     }

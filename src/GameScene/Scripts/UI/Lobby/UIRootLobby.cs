@@ -529,6 +529,7 @@ public class UIRootLobby : MonoBehaviour
 
         NewTowerCheck();
 
+        _firstRewardPopupObj.SetActive(UserData._FirstReward == 0);
         checkTutorialByWave();
 
         _txtIfWave.text = string.Format("WAVE {0}", UserStageData._ifIdx);
@@ -753,6 +754,7 @@ public class UIRootLobby : MonoBehaviour
                 UserData._myAutoBalData.playCount++;
                 UserData._myAutoBalData.adsCount++;
                 UserData._rewardExp = 0;
+                UserStageData._selectStage = null;
 
                 MGScene.instance.changeUiGo(eSceneName.Game); //로비 씬 Hide ,  이 프로젝트 GS_GameView
 

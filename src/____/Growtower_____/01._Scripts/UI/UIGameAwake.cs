@@ -125,6 +125,7 @@ public class UIGameAwake : MonoBehaviour
                                         new Color(0, 0.6f, 1), NotificationIcon.Bell, false);
 
                 UserData._LocalPushOldTime = System.DateTime.Now.ToBinary().ToString();
+                PlayerPrefEx.setString("_LocalPushOldTime", UserData._LocalPushOldTime);
             }
 
             long temp = Convert.ToInt64(UserData._LocalPushOldTime);
@@ -138,6 +139,7 @@ public class UIGameAwake : MonoBehaviour
 
                 UserData._LocalPushOldTime = System.DateTime.Now.ToBinary().ToString();
                 PlayerPrefEx.setString("_LocalPushOldTime", UserData._LocalPushOldTime);
+                UserData.ResetAdCnt();
             }
         }
         else

@@ -215,7 +215,12 @@ public class CONChamp : CONCharacter
     /// </summary>
     protected virtual void findSkillTarget()
     {
-        _mySkillTarget = null;
+        // the nearest enemy in the skill's detect range (CONSkillCommonChamp sets it), as the heroes find theirs
+        _mySkillTarget = GameSceneClass._gMGGame._gTeamManager.findSingleTargetNear(_myOppoTeam, _mySkillDetectRange, _myTransform.position, _attackType);
+        if (_mySkillTarget != null)
+        {
+            _skillTargetPos = _mySkillTarget.getCenter();
+        }
     }
 
     //---------------------------------------------
