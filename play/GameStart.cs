@@ -18,7 +18,6 @@ public static class GameStart
         new[] { "AdNetworkManager", "AdNetworkManager" },
         new[] { "AppsFlyerManager", "AppsFlyerManager" },
         new[] { "Canvas", "UIRoot" },
-        new[] { "Canvas/UIRootTitle", "UIRootTitle" },
         new[] { "Canvas/UIShowVersion", "UIShowVersion" },
         new[] { "MainCamera", "UIEtcTitleMainCam" },
     };
@@ -40,7 +39,6 @@ public static class GameStart
         new[] { "Canvas/UIRootTown", "UIRootTown" },
         new[] { "Canvas/UIRootTownSub", "UIRootTownSub" },
         new[] { "Canvas/UIBuildTower", "UIBuildTower" },
-        new[] { "Canvas/UIItemBoxBoard", "UIItemBoxBoard" },
         new[] { "Canvas/UIGetItemPopup", "UIGetItemPopup" },
         new[] { "Canvas/UIItemInfoPopup", "UIItemInfoPopup" },
         new[] { "Canvas/UIItemRemovePopup", "UIItemRemovePopup" },

@@ -258,8 +258,9 @@ namespace UnityEngine
                 }
                 Stop(mb, co => true);
             }
+            // a child switched off by the OnDisable above still gets its own OnDisable, as in Unity
             foreach (Transform t in go._transform._children.ToArray())
-                if (t._go._activeSelf) Deactivate(t._go);
+                Deactivate(t._go);
         }
 
         internal static void EnabledChanged(MonoBehaviour mb)

@@ -2,7 +2,7 @@
 //
 // Blank objects, in place of scene and prefab content (the one place these rules live):
 // - When a component is added (AddComponent, a prefab placeholder being built, Instantiate), every public or [SerializeField]
-//   instance field whose type is GameObject or a Component type and is still null gets a blank child GameObject named after
+//   instance field of a game script whose type is GameObject or a Component type and is still null gets a blank child GameObject named after
 //   the field, carrying that type (a GameObject field gets the child itself, a Transform field the child's transform).
 // - Built-in (stand-in) component types: the blank child is active. Game script types: the blank child is INACTIVE, so its
 //   Awake waits until the game activates it, and a type already on the owner's ancestor chain is left null (no recursion).
@@ -293,7 +293,8 @@ namespace UnityEngine
             if (c._destroyed || c._go == null) return;
             foreach (FieldInfo f in Fields(c.GetType(), true))
             {
-                if (f.GetValue(c) != null) continue;
+                // Only the game's scripts hold scene content; a built-in component's own references (a toggle's group) stay unset.
+                if (f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetValue(c) != null) continue;
                 Type ft = f.FieldType;
                 if (ft.IsArray)
                 {

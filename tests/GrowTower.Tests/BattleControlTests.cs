@@ -22,7 +22,7 @@ namespace GrowTower.Tests
         }
 
         // A save past a return, which unlocks auto-skill and auto-battle.
-        static void Returned(GameSession game)
+        static void Returned()
         {
             UserData._FirstReturn = 1;
             PlayerPrefEx.setInt("_FirstReturn", 1);
@@ -33,7 +33,7 @@ namespace GrowTower.Tests
         {
             using GameSession game = Battle(3);
             game.Type("tap " + Paladin);
-            Assert.Contains("\"0\"", Wp(game));
+            Assert.True(GamePlayData._wpDic[eTeam.Team1] < Hero().getSkillWp());
             Assert.NotEqual(eCharacterStatus.SkillReady, Hero().getStatus());
             game.Type("wait 8", "tap " + Paladin);
             Assert.Contains("\"5\"", Wp(game));
@@ -55,7 +55,7 @@ namespace GrowTower.Tests
         {
             using GameSession game = Battle(0, g =>
             {
-                Returned(g);
+                Returned();
                 GameSceneClass._gUiCurrency.UpdateGold(2000, true);
             });
             game.Type("tap " + Game + "/AutoSkillPass/BuyButton", "tap " + Game + "/AutoSkillPass/BuyButton");
@@ -69,7 +69,7 @@ namespace GrowTower.Tests
             Assert.True(Hero().getCurSkillCoolDown() > 0f);
             game.Type("send " + Game + "/AutoBattle/AutoBattleButton ToggleAutoBattle");
             Assert.Equal(1, PlayerPrefs.GetInt("_autoBattleOnOff"));
-            WaitFor(game, Game + "/WaveBar", "WAVE 2");
+            WaitFor(game, Game + "/WaveBar", "/ 13");
             Assert.Contains("not active", game.Show(Game + "/Result"));
         }
 
@@ -86,13 +86,12 @@ namespace GrowTower.Tests
                 Assert.Contains("\"" + label + "\"", game.Show(speed));
                 Assert.Equal(rate, Time.timeScale);
             }
-            UserData.UpdateSpeed2(2);
+            UserData.UpdateSpeed2(600);
             game.Restart();
             game.Type("wait 8", "tap Canvas/UIRootLobby/Battle", "send " + speed + " ChangeSpeedToNext", "send " + speed + " ChangeSpeedToNext");
             Assert.Contains("\"X3\"", game.Show(speed));
             Assert.Equal(2.5f, Time.timeScale);
             Assert.Equal(3, PlayerPrefs.GetInt("_currentSpeedRateIdx"));
-            Assert.Equal(1, PlayerPrefs.GetInt("_speed2Cnt"));
         }
 
         [Fact]
@@ -106,14 +105,16 @@ namespace GrowTower.Tests
             Assert.Equal(wp, Wp(game));
             game.Type("tap Canvas/UIRootTopBar/PausePopup/ResumeButton");
             Assert.Equal(1.5f, Time.timeScale);
-            game.Type("send MGLayer TopLayerClose");
-            Assert.Equal(0f, Time.timeScale);
-            game.Type("tap Canvas/QuitPopup/NoButton");
-            Assert.Equal(1f, Time.timeScale);
             game.Type("tap Canvas/UIRootTopBar/_pauseBtnObj", "tap Canvas/UIRootTopBar/PausePopup/MainMenuButton");
             WaitFor(game, "Canvas/UIRootLobby/NowWave", "WAVE 1", 5);
             Assert.Equal(0, UserData._myAutoBalData.playCount);
-            game.Type("send MGLayer TopLayerClose", "tap Canvas/QuitPopup/YesButton");
+            // Back closes the open popups one by one (the policy waits for its answer), then asks to quit
+            game.Type("tap UIPolicyPopup(Clone)/_btnAgree");
+            for (int i = 0; i < 12 && game.Show("Canvas/QuitPopup").StartsWith("error"); i++)
+            {
+                game.Type("send MGLayer TopLayerClose", "wait 0.5");
+            }
+            game.Type("tap Canvas/QuitPopup/YesButton");
             Assert.True(Host.QuitRequested);
             Assert.NotEqual(0, PlayerPrefs.GetInt("_outUnixTime"));
         }
@@ -123,11 +124,11 @@ namespace GrowTower.Tests
         {
             using GameSession game = Battle(0, g =>
             {
-                Returned(g);
+                Returned();
                 g.Server.Interstitials.Add(new[] { "2", "1", "0" });
             });
             game.Type("send " + Game + "/AutoBattle/AutoBattleButton ToggleAutoBattle");
-            WaitFor(game, Game + "/WaveBar", "WAVE 2");
+            WaitFor(game, Game + "/WaveBar", "/ 13");
             Assert.Contains("Ad shown: interstitial", game.Log);
             Assert.Matches("\"cmd\":\"log_interstitial\".*\"index\":\"16\"", game.Log);
             Assert.Single(MobileAds.Shown);

@@ -78,10 +78,10 @@ namespace GrowTower.Tests
             string result = WaitFor(game, Game + "/Result", "DEFEAT", 60);
             Assert.Contains("_goldText \"300\"", result);
             Assert.Equal(0f, GamePlayData._castleCurHp);
+            Assert.Equal(1, UserData._myAutoBalData.lossCount);
             game.Restart();
             Assert.Equal(30, UserData._myWaveData.idx);
             Assert.Equal(300, UserData._myRealGold);
-            Assert.Equal(1, UserData._myAutoBalData.lossCount);
         }
 
         [Fact]

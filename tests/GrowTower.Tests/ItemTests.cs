@@ -11,15 +11,20 @@ namespace GrowTower.Tests
     {
         const string Bag = "ItemBoard/_invenContent/Bag/_cell(Clone)";
 
-        // A TEST build (the data's BuildType overridden in the save), started again on what the hook saved.
+        const string Tab = "tap MainFrame/Tabs/TabItem";
+
+        // A TEST build (the data's BuildType overridden in the save) past the item tutorial, started again on what the hook
+        // saved, with the item tab open.
         static GameSession Test(Action save = null)
         {
             GameSession game = new GameSession();
             game.Type("wait 8");
             PlayerPrefs.SetString("GDE:VERSION:BuildType", "TEST");
+            UserItemData._tutorialStep = 2;
+            UserItemData.SaveData();
             save?.Invoke();
             game.Restart();
-            game.Type("wait 8");
+            game.Type("wait 8", Tab);
             return game;
         }
 
@@ -61,10 +66,30 @@ namespace GrowTower.Tests
             Assert.Same(item, UserItemData._itemEqList.Values.Single());
 
             game.Restart();
-            game.Type("wait 8", "tap ItemBoard/ItemTab");
+            game.Type("wait 8", Tab, "tap ItemBoard/ItemTab");
             Assert.Equal(item._iNo, UserItemData._itemEqList.Values.Single()._iNo);
             Assert.Single(UserItemData._myGemList);
             Assert.Contains("Glow", game.Show("ItemBoard/_invenContent/_uiEquipment/Equipment" + UserItemData._itemEqList.Keys.Single()));
+        }
+
+        [Fact]
+        public void J24_WaveTwoItemTutorialOpensItsChestAndMergesAGem()
+        {
+            using GameSession game = new GameSession();
+            game.Type("wait 8");
+            UserData._myWaveData.idx = 2;
+            PlayerPrefEx.setClass("_myWaveData", UserData._myWaveData);
+            game.Restart();
+            const string T = "UIItemTutorial(Clone)";
+            Assert.Contains("\"You got a chest! Open it with a key.\"", game.Type("wait 8", "show " + T + "/_txtDesc"));
+            game.Type("send " + T + " OnClickBtn", "wait 3", "send " + T + " OnClickBtn", "wait 3", "send UIGetItemPopup OnClickPanel",
+                "drag " + Bag + "/Slot1 " + Bag + "/Slot0", "wait 3", "send " + T + " OnClickBtn", "wait 3");
+            Assert.Contains("Name \"Ruby Lv2\"", game.Show("UIItemInfoPopup/Gem"));
+            game.Type("send " + T + " OnClickPanel", "wait 3");
+            Assert.Contains("no object", game.Show(T));
+            Assert.Equal(2, UserItemData._tutorialStep);
+            Assert.Empty(UserItemData._myItemBoxList);
+            Assert.Equal(new[] { 50002, 51001, 51001, 51001, 51001, 51001 }, UserItemData._myGemList.Select(g => g._iNo));
         }
 
         [Fact]
@@ -99,14 +124,14 @@ namespace GrowTower.Tests
             for (int i = 0; i < 8; i++)
             {
                 int before = item._upgradeCnt;
-                game.Type("tap UIItemInfoPopup/Equip/EnhanceButton", "wait 1.1");
+                string shown = game.Type("tap UIItemInfoPopup/Equip/EnhanceButton", "show Canvas", "wait 1.1");
                 spent += 10 * (before + 1);
                 fails += item._upgradeCnt == before ? 1 : 0;
+                Assert.Contains(item._upgradeCnt == before ? "\"Enhance failed.\"" : "\"Enhance succeeded!\"", shown);
             }
             Assert.Equal(1000 - spent, UserData._myRealEnhanceStone);
             Assert.InRange(fails, 1, 7);
             Assert.Contains("Name \" +" + item._upgradeCnt + " Short Sword\"", game.Show("UIItemInfoPopup/Equip"));
-            Assert.Contains("Enhance failed.", game.Show("Canvas"));
         }
 
         [Fact]

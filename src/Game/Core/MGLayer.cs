@@ -2,44 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Stack of the open popups; the Back key closes the top one, or asks to quit when none is open.
-public class MGLayer : MonoBehaviour
+public class MGLayer : MGSingleton<MGLayer>
 {
-    private static MGLayer _instance;
 
     List<UIPopup> _layerList = new List<UIPopup>();
     bool _bQuitPaused;
-
-    public static MGLayer instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType(typeof(MGLayer)) as MGLayer;
-                if (_instance == null)
-                {
-                    GameObject container = new GameObject();
-                    _instance = container.AddComponent<MGLayer>();
-                    _instance.name = "MGLayer";
-                }
-            }
-
-            return _instance;
-        }
-    }
-
-    void Awake()
-    {
-        if (_instance == null)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (_instance != this)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     public void generate()
     {

@@ -3,45 +3,12 @@ using UnityEngine.Purchasing;
 
 // In-app purchases: registers the shop's INAPP products with the store and hands a bought
 // product to the shop popup, which has the server check the receipt before rewarding.
-public class MGPurchaser : MonoBehaviour, IStoreListener
+public class MGPurchaser : MGSingleton<MGPurchaser>, IStoreListener
 {
-    private static MGPurchaser _instance;
 
     IStoreController _storeController;
     IExtensionProvider _storeExtension;
     bool _bInitializing;
-
-    public static MGPurchaser instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType(typeof(MGPurchaser)) as MGPurchaser;
-                if (_instance == null)
-                {
-                    GameObject container = new GameObject();
-                    _instance = container.AddComponent<MGPurchaser>();
-                    _instance.name = "MGPurchaser";
-                }
-            }
-
-            return _instance;
-        }
-    }
-
-    void Awake()
-    {
-        if (_instance == null)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (_instance != this)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     public void generate()
     {

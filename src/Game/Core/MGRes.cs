@@ -1,11 +1,9 @@
 using UnityEngine;
 
 // Shared UI art: button sprites, item icons, castle base sprites and the gray material.
-public class MGRes : MonoBehaviour
+public class MGRes : MGSingleton<MGRes>
 {
     const string GRAY_MATERIAL = "Materials/UIGray";
-
-    private static MGRes _instance;
 
     public Sprite _grayBtn;
     public Sprite _grayBtn1;
@@ -16,38 +14,6 @@ public class MGRes : MonoBehaviour
     public Sprite _btn1Orange;
 
     Material _grayMaterial;
-
-    public static MGRes instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType(typeof(MGRes)) as MGRes;
-                if (_instance == null)
-                {
-                    GameObject container = new GameObject();
-                    _instance = container.AddComponent<MGRes>();
-                    _instance.name = "MGRes";
-                }
-            }
-
-            return _instance;
-        }
-    }
-
-    void Awake()
-    {
-        if (_instance == null)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (_instance != this)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     // Picks the sprites out of Global._sprDic (loaded from UI/ETC/ by UIGameAwake).
     public void generate()

@@ -3,13 +3,11 @@ using UnityEngine.SceneManagement;
 
 // Scene flow. MainScene holds the lobby, battle and town UI roots side by side under the UIRoot canvas;
 // this shows one of them at a time and reloads MainScene behind the loading screen.
-public class MGScene : MonoBehaviour
+public class MGScene : MGSingleton<MGScene>
 {
     const string MAIN_SCENE = "MainScene";
     const string LOADING_PREFAB = "Prefabs/Loading/UIRootLoading";
     const string GAME_ROOT_NAME = "UIRootGame";
-
-    private static MGScene _instance;
 
     public eSceneName _curScene = eSceneName.Lobby;
     public bool _tutirial;          // the town tutorial asks to enter the town
@@ -19,25 +17,6 @@ public class MGScene : MonoBehaviour
     GameObject _loadingPrefab;
     GameObject _loadingObj;
     UIRootLobby _setupLobby;
-
-    public static MGScene instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType(typeof(MGScene)) as MGScene;
-                if (_instance == null)
-                {
-                    GameObject container = new GameObject();
-                    _instance = container.AddComponent<MGScene>();
-                    _instance.name = "MGScene";
-                }
-            }
-
-            return _instance;
-        }
-    }
 
     // The root popups are put under: kept across scene loads, as the popups made on it (the server popups at
     // check_auth, energy, tutorials) are made once and kept (DontDestroyOnLoad).
@@ -52,22 +31,9 @@ public class MGScene : MonoBehaviour
         get { return GameSceneClass._gTownSubUi != null ? GameSceneClass._gTownSubUi.transform : null; }
     }
 
-    void Awake()
-    {
-        if (_instance == null)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (_instance != this)
-        {
-            Destroy(gameObject);
-        }
-    }
-
     void OnDestroy()
     {
-        if (_instance == this)
+        if (isInstance)
         {
             SceneManager.sceneLoaded -= onSceneLoaded;
         }

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Background music and effect sounds by clip name (Resources/Sound/), honouring the BgmOn/EffOn options.
-public class MGSound : MonoBehaviour
+public class MGSound : MGSingleton<MGSound>
 {
     const string SOUND_PATH = "Sound/";
-
-    private static MGSound _soundInstance;
 
     Dictionary<string, AudioClip> _clipDic = new Dictionary<string, AudioClip>();
     List<EffectSource> _effList = new List<EffectSource>();
@@ -14,41 +12,9 @@ public class MGSound : MonoBehaviour
     AudioSource _champSource;
     string _curBgm;
 
-    public static MGSound instance
-    {
-        get
-        {
-            if (_soundInstance == null)
-            {
-                _soundInstance = FindObjectOfType(typeof(MGSound)) as MGSound;
-                if (_soundInstance == null)
-                {
-                    GameObject container = new GameObject();
-                    _soundInstance = container.AddComponent<MGSound>();
-                    _soundInstance.name = "MGSound";
-                }
-            }
-
-            return _soundInstance;
-        }
-    }
-
     public static MGSound _instance
     {
         get { return instance; }
-    }
-
-    void Awake()
-    {
-        if (_soundInstance == null)
-        {
-            _soundInstance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (_soundInstance != this)
-        {
-            Destroy(gameObject);
-        }
     }
 
     // Loads the clips and the sound options saved by the option popup (on when never set).

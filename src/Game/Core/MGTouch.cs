@@ -2,45 +2,11 @@ using UnityEngine;
 
 // Battle taps: a touch collider (tag TouchMy) put at the tapped world point hits the entities'
 // touch colliders (TouchEn), e.g. to collect a wonder point.
-public class MGTouch : MonoBehaviour
+public class MGTouch : MGSingleton<MGTouch>
 {
     const float TOUCH_SIZE = 1f;
 
-    private static MGTouch _instance;
-
     UCCollider2D _touchCol;
-
-    public static MGTouch instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType(typeof(MGTouch)) as MGTouch;
-                if (_instance == null)
-                {
-                    GameObject container = new GameObject();
-                    _instance = container.AddComponent<MGTouch>();
-                    _instance.name = "MGTouch";
-                }
-            }
-
-            return _instance;
-        }
-    }
-
-    void Awake()
-    {
-        if (_instance == null)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (_instance != this)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     public void generate()
     {

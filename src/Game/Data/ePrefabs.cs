@@ -119,6 +119,8 @@ public enum ePrefabs
     Tower_Bomb3,
     Tower_IceStone1,
     MinionArrow,
+    HumanBomb,
+    HumanCatapuItBomb,
 
     // Effects
     Fx_ArcherSkill = 3200,

@@ -1,6 +1,6 @@
 // The host's input and display in place of the screen and touch (part of the Unity stand-in): typed commands are the
 // player's touches and `show` prints what the screen would show.
-// Commands: wait SECONDS, tap PATH, drag FROM TO, send PATH METHOD [ARG], type PATH TEXT, show [PATH], pause, resume, quit. `send PATH SetActive 1|0`
+// Commands: wait SECONDS, tap PATH, drag FROM TO, send PATH METHOD [ARG], type PATH TEXT, show [PATH], pause [SECONDS], resume, back, quit. `send PATH SetActive 1|0`
 // is GameObject.SetActive (an inspector-wired open/close of a scene object, which may be inactive).
 // PATH is "Root/Child/..." from a root (or from the first active object of that first name), or one name searched
 // breadth-first over the active objects; below the first name, "Name#2" is the second child of that name.
@@ -63,8 +63,19 @@ namespace UnityEngine
                         break;
                     case "pause":
                     case "resume":
-                        // The app sent to the background and back, as the OS does.
+                        // The app sent to the background and back, as the OS does; `pause SECONDS` also lets the device's
+                        // clock run on that long while no frame runs (the app is away).
                         Host.Pause(words[0] == "pause");
+                        float away;
+                        if (words[0] == "pause" && float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out away))
+                        {
+                            Time.s_unscaledTime += away;
+                        }
+                        break;
+                    case "back":
+                        // The phone's Back key: Escape is down for one frame.
+                        Input._keysDown.Add(KeyCode.Escape);
+                        Host.Step();
                         break;
                     case "quit":
                         Application.Quit();

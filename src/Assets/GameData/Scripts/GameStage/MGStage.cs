@@ -305,6 +305,7 @@ public class MGStage
                             GameSceneClass._gNetworkManager.Protocol_rank_set_wave_Req();
                         }
                         PlayerPrefEx.setClass("_myWaveData", UserData._myWaveData);
+                        GameSceneClass._gNetworkManager.Protocol_log_game_wave_Req();
 
                         // a stage of the map is cleared; any other wave goes on as the infinity wave (NEXT WAVE of the result)
                         if (UserStageData._selectStage != null)

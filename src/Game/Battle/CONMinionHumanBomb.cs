@@ -1,0 +1,20 @@
+// A bomber on the gate: stays where MGStage put it and throws a bomb, drawn after its skin level, at the nearest monster in range.
+public class CONMinionHumanBomb : CONCharacter
+{
+    public override void OnEnable()
+    {
+        base.OnEnable();
+
+        setStatus(eCharacterStatus.Idle);
+        NextState();
+    }
+
+    protected override void RangeAttack()
+    {
+        _hitData._attackPower = new sAttackPower(getAttackPower());
+
+        CONEntity bombEn = GameSceneClass._gMGPool.createObj(ePrefabs.HumanBomb, _shootTsAtk.position);
+        ((CONHumanBomb)bombEn).shootByTower(_targetPos, _myTeam, _hitData, ePrefabs.None, _myTransform.position.y > 3f ? 10f : 6f,
+            ePrefabs.Fx_BombBlast, _myAnimation.initialSkinName);
+    }
+}
