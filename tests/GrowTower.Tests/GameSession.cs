@@ -84,6 +84,10 @@ namespace GrowTower.Tests
         {
             Server.Stop();
             Host.Output = Console.Out;
+            if (Directory.Exists(SaveFolder))
+            {
+                Directory.Delete(SaveFolder, true);
+            }
         }
     }
 }
