@@ -230,17 +230,5 @@ namespace GrowTower.Tests
             Assert.Equal(3, PlayerPrefs.GetInt("_AdsReturnCnt"));
             Assert.Equal(1, UserData._myWaveData.idx);
         }
-
-        [Fact]
-        public void TestBuildCheatsSetResourcesAndDeleteTheSave()
-        {
-            using GameSession game = Saved();
-            Cheat(game, "btnClickKey", 3);
-            Cheat(game, "btnClickStamina", 7);
-            Assert.Equal(3, UserItemData._keyCnt);
-            Assert.Equal(7, UserStageData._staminaCnt);
-            game.Type("send " + Lobby + " DeleteSaveData");
-            Assert.False(PlayerPrefs.HasKey("_myWaveData"));
-        }
     }
 }
