@@ -2,7 +2,6 @@
 // and no more: it creates each scene's root objects with the game's real classes, in the order the game needs them, and
 // registers the scene names the game loads. A root whose content a blank can't give is read from Resources/Scenes/<scene>/<root>.prefab.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 // Stands in for BestHTTP (working replacement): requests run on System.Net.Http in the background; each finished request is
 // queued and its callback runs on the game loop, from a DontDestroyOnLoad runner's Update on the frame after the send.
-// HTTPManager.Busy tells whether any request is still in flight or waiting for its callback.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -14,22 +13,14 @@ namespace BestHTTP
 {
     public enum HTTPMethods
     {
-        Get,
-        Head,
-        Post,
-        Put,
-        Delete,
-        Patch
+        Post
     }
 
     public enum HTTPRequestStates
     {
-        Initial,
-        Queued,
         Processing,
         Finished,
         Error,
-        Aborted,
         ConnectionTimedOut,
         TimedOut
     }
@@ -61,7 +52,6 @@ namespace BestHTTP
         public OnRequestFinishedDelegate Callback { get; set; }
         public HTTPRequestStates State { get; internal set; }
         public HTTPResponse Response { get; internal set; }
-        public Exception Exception { get; internal set; }
 
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
@@ -103,11 +93,6 @@ namespace BestHTTP
         private static int _inFlight;
         private static HTTPUpdateDelegator _runner;
 
-        public static bool Busy
-        {
-            get { return Volatile.Read(ref _inFlight) > 0 || !_finished.IsEmpty; }
-        }
-
         internal static void SendRequest(HTTPRequest request)
         {
             if (_runner == null)
@@ -143,14 +128,12 @@ namespace BestHTTP
                         request.State = HTTPRequestStates.Finished;
                     }
                 }
-                catch (OperationCanceledException e)
+                catch (OperationCanceledException)
                 {
-                    request.Exception = e;
                     request.State = timeout.IsCancellationRequested ? HTTPRequestStates.TimedOut : HTTPRequestStates.ConnectionTimedOut;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    request.Exception = e;
                     request.State = HTTPRequestStates.Error;
                 }
             }

@@ -237,12 +237,10 @@ namespace DG.Tweening
         }
     }
 
-    // The inspector-made tween component: its settings are not written here, so it only keeps whether it is playing.
+    // The inspector-made tween component: its settings are not written here, so playing and pausing it do nothing.
     public class DOTweenAnimation : MonoBehaviour
     {
-        internal bool _playing = true;
-
-        public void DOPlay() { _playing = true; }
-        public void DOPause() { _playing = false; }
+        public void DOPlay() { }
+        public void DOPause() { }
     }
 }

@@ -3,8 +3,6 @@
 // sequence callbacks and Kill(complete) behave as the game expects from DOTween.
 using System;
 using System.Collections.Generic;
-using DG.Tweening.Core;
-using UnityEngine;
 
 namespace DG.Tweening
 {
@@ -110,7 +108,6 @@ namespace DG.Tweening
         }
 
         readonly List<Item> _items = new List<Item>();
-        float _lastInsert;
 
         internal Sequence() { }
 
@@ -129,14 +126,14 @@ namespace DG.Tweening
             {
                 _duration = Math.Max(_duration, at);
             }
-            _lastInsert = at;
+            LastInsert = at;
             int i = _items.Count;
             while (i > 0 && _items[i - 1].At > at) i--;
             _items.Insert(i, new Item { At = at, Tween = t, Callback = cb });
             return this;
         }
 
-        internal float LastInsert { get { return _lastInsert; } }
+        internal float LastInsert { get; private set; }
 
         internal override void Apply(float time)
         {

@@ -1,4 +1,4 @@
-// Stands in for the maker's DorteRia SDK (plain stand-in): the cross-promo keeps and logs what it is asked to play;
+// Stands in for the maker's DorteRia SDK (plain stand-in): the cross-promo logs what it is asked to play;
 // the family-policy info answers a grown-up user outside the GDPR area with ad rating "G".
 using UnityEngine;
 
@@ -6,21 +6,12 @@ namespace DorteRia
 {
     public class CrossPromo : MonoBehaviour
     {
-        public string GameName;
-        public string VideoUrl;
-        public string ClickUrl;
-        public bool Playing;
-
         public void SetPromoInfo(string gameName, string videoUrl, string clickUrl)
         {
-            GameName = gameName;
-            VideoUrl = videoUrl;
-            ClickUrl = clickUrl;
         }
 
         public void Play(string gameName, bool b)
         {
-            Playing = true;
             Debug.Log("Cross promo: " + gameName);
         }
     }

@@ -2,10 +2,8 @@
 // with Newtonsoft.Json and keeps changed field values as overrides in UnityEngine.PlayerPrefs ("GDE:<item>:<field>", lists as JSON).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace GameDataEditor
@@ -24,39 +22,12 @@ namespace GameDataEditor
                 return false;
             }
             Dictionary<string, Dictionary<string, object>> items = new Dictionary<string, Dictionary<string, object>>();
-            foreach (JProperty item in ((JObject)Parse(asset.text)).Properties())
+            foreach (KeyValuePair<string, object> item in (Dictionary<string, object>)JsonFx.Json.JsonReader.ReadPlain(asset.text, true))
             {
-                items[item.Name] = (Dictionary<string, object>)ToPlain(item.Value);
+                items[item.Key] = (Dictionary<string, object>)item.Value;
             }
             _items = items;
             return true;
-        }
-
-        // Parses without turning date-like strings into DateTime.
-        internal static JToken Parse(string json)
-        {
-            using (JsonTextReader reader = new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None })
-            {
-                return JToken.ReadFrom(reader);
-            }
-        }
-
-        internal static object ToPlain(JToken token)
-        {
-            if (token is JObject obj)
-            {
-                Dictionary<string, object> dict = new Dictionary<string, object>();
-                foreach (JProperty p in obj.Properties())
-                {
-                    dict[p.Name] = ToPlain(p.Value);
-                }
-                return dict;
-            }
-            if (token is JArray arr)
-            {
-                return arr.Select(ToPlain).ToList();
-            }
-            return ((JValue)token).Value;
         }
 
         public static bool Get(string key, out Dictionary<string, object> data)
@@ -111,10 +82,16 @@ namespace GameDataEditor
             PlayerPrefs.DeleteKey(PrefKey(itemName, fieldName));
         }
 
-        public static int GetInt(string key, string field, int defaultVal)
+        // The saved value of the field, else the data file's.
+        private static T Saved<T>(string key, string field, T defaultVal, Func<string, T> read)
         {
             string k = PrefKey(key, field);
-            return PlayerPrefs.HasKey(k) ? PlayerPrefs.GetInt(k) : defaultVal;
+            return PlayerPrefs.HasKey(k) ? read(k) : defaultVal;
+        }
+
+        public static int GetInt(string key, string field, int defaultVal)
+        {
+            return Saved(key, field, defaultVal, PlayerPrefs.GetInt);
         }
 
         public static void SetInt(string key, string field, int value)
@@ -124,8 +101,7 @@ namespace GameDataEditor
 
         public static float GetFloat(string key, string field, float defaultVal)
         {
-            string k = PrefKey(key, field);
-            return PlayerPrefs.HasKey(k) ? PlayerPrefs.GetFloat(k) : defaultVal;
+            return Saved(key, field, defaultVal, PlayerPrefs.GetFloat);
         }
 
         public static void SetFloat(string key, string field, float value)
@@ -135,8 +111,7 @@ namespace GameDataEditor
 
         public static string GetString(string key, string field, string defaultVal)
         {
-            string k = PrefKey(key, field);
-            return PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k) : defaultVal;
+            return Saved(key, field, defaultVal, PlayerPrefs.GetString);
         }
 
         public static void SetString(string key, string field, string value)
@@ -144,21 +119,9 @@ namespace GameDataEditor
             PlayerPrefs.SetString(PrefKey(key, field), value);
         }
 
-        public static bool GetBool(string key, string field, bool defaultVal)
-        {
-            string k = PrefKey(key, field);
-            return PlayerPrefs.HasKey(k) ? PlayerPrefs.GetInt(k) != 0 : defaultVal;
-        }
-
-        public static void SetBool(string key, string field, bool value)
-        {
-            PlayerPrefs.SetInt(PrefKey(key, field), value ? 1 : 0);
-        }
-
         private static List<T> GetList<T>(string key, string field, List<T> defaultVal)
         {
-            string k = PrefKey(key, field);
-            return PlayerPrefs.HasKey(k) ? JsonConvert.DeserializeObject<List<T>>(PlayerPrefs.GetString(k)) : defaultVal;
+            return Saved(key, field, defaultVal, k => JsonConvert.DeserializeObject<List<T>>(PlayerPrefs.GetString(k)));
         }
 
         private static void SetList<T>(string key, string field, List<T> value)

@@ -67,11 +67,6 @@ namespace GameDataEditor
             return o == null ? null : Convert.ToString(o, CultureInfo.InvariantCulture);
         }
 
-        private static bool ToBool(object o)
-        {
-            return o is string s ? bool.Parse(s) : Convert.ToBoolean(o, CultureInfo.InvariantCulture);
-        }
-
         private static List<T> ToList<T>(object o, Func<object, T> convert)
         {
             List<T> list = new List<T>();
@@ -95,11 +90,6 @@ namespace GameDataEditor
         public static bool TryGetString(this Dictionary<string, object> dict, string key, out string value)
         {
             return TryGet(dict, key, ToText, out value);
-        }
-
-        public static bool TryGetBool(this Dictionary<string, object> dict, string key, out bool value)
-        {
-            return TryGet(dict, key, ToBool, out value);
         }
 
         public static bool TryGetIntList(this Dictionary<string, object> dict, string key, out List<int> value)

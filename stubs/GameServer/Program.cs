@@ -13,13 +13,12 @@ namespace GameServer
         {
             Server server = new Server { Log = Console.Out };
             int port = 5080;
-            string version = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
                 {
                     case "--port": port = int.Parse(args[i + 1]); break;
-                    case "--version": version = args[i + 1]; break;
+                    case "--version": server.Version = args[i + 1]; break;
                     case "--data": server.DataPath = args[i + 1]; break;
                     case "--interstitial":
                         foreach (string c in args[i + 1].Split(','))
@@ -40,7 +39,7 @@ namespace GameServer
 
             ManualResetEvent stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
-            server.Start(port, version);
+            server.Start(port);
             Console.WriteLine("GameServer listening on " + server.Url);
             stop.WaitOne();
             server.Stop();

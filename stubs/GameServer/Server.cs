@@ -18,7 +18,6 @@ namespace GameServer
         class User
         {
             public string CaUid, DeviceId, Nickname;
-            public int PayCnt;
             public int Score = -1;          // best wave; -1 = not ranked yet
             public long ScoreOrder;         // when the best was reached (earlier ranks first on a tie)
             public string EnhanceAvg = "0";
@@ -30,7 +29,6 @@ namespace GameServer
         int _nextUid = 100001, _nextMid = 1;
         long _order;
         HttpListener _listener;
-        Thread _thread;
 
         public string Url { get; private set; }
         // Path of the game's data file served by game_data_sheet_file (null: src/Resources/gde_data.json found upward).
@@ -47,8 +45,8 @@ namespace GameServer
         // The server's date: the day the game clock starts.
         public static readonly DateTime Today = new DateTime(2020, 4, 1);
 
-        // port 0 picks a free port. version: the game version to announce ("1.7.83"); null answers the client's own.
-        public void Start(int port, string version = null)
+        // port 0 picks a free port.
+        public void Start(int port)
         {
             if (port == 0)
             {
@@ -57,13 +55,11 @@ namespace GameServer
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            Version = version ?? Version;
             Url = "http://127.0.0.1:" + port + "/";
             _listener = new HttpListener();
             _listener.Prefixes.Add(Url);
             _listener.Start();
-            _thread = new Thread(Loop) { IsBackground = true, Name = "GameServer" };
-            _thread.Start();
+            new Thread(Loop) { IsBackground = true, Name = "GameServer" }.Start();
         }
 
         public void Stop()
@@ -89,6 +85,7 @@ namespace GameServer
                     return;
                 }
                 byte[] body;
+                int status = 200;
                 try
                 {
                     string form = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
@@ -100,15 +97,18 @@ namespace GameServer
                             commands = WebUtility.UrlDecode(pair.Substring(eq + 1));
                     }
                     body = Encoding.UTF8.GetBytes(Handle(commands));
-                    ctx.Response.ContentType = "application/json; charset=utf-8";
                 }
                 catch (Exception e)
                 {
-                    ctx.Response.StatusCode = 400;
+                    status = 400;
                     body = Encoding.UTF8.GetBytes(e.Message);
                 }
+                // Stop may have closed the listener meanwhile: the reply is then dropped.
                 try
                 {
+                    ctx.Response.StatusCode = status;
+                    if (status == 200)
+                        ctx.Response.ContentType = "application/json; charset=utf-8";
                     ctx.Response.ContentLength64 = body.Length;
                     ctx.Response.OutputStream.Write(body, 0, body.Length);
                     ctx.Response.Close();
@@ -154,7 +154,7 @@ namespace GameServer
                             me = NewUser(Str(p, "device_id"));
                         result["ca_uid"] = me.CaUid;
                         result["nickname"] = me.Nickname;
-                        result["pay_cnt"] = me.PayCnt.ToString();
+                        result["pay_cnt"] = "0";    // no purchase ever goes through
                         result["now_date"] = Date(Today);
                         result["interstitial"] = new JArray(Interstitials.Select(c => new JObject
                         {

@@ -24,44 +24,31 @@ namespace GoogleMobileAds.Api
 
     public abstract class MediationExtras
     {
-        public Dictionary<string, string> Extras = new Dictionary<string, string>();
     }
 
+    // Nothing reads a request: the stand-in network fills every one.
     public class AdRequest
     {
-        public Dictionary<string, string> Extras { get; private set; }
-        public List<MediationExtras> MediationExtras { get; private set; }
-        public bool? TagForChildDirectedTreatment { get; private set; }
-
         public class Builder
         {
-            private readonly AdRequest _request = new AdRequest
-            {
-                Extras = new Dictionary<string, string>(),
-                MediationExtras = new List<MediationExtras>()
-            };
-
             public Builder AddExtra(string key, string value)
             {
-                _request.Extras[key] = value;
                 return this;
             }
 
             public Builder AddMediationExtras(MediationExtras extras)
             {
-                _request.MediationExtras.Add(extras);
                 return this;
             }
 
             public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
             {
-                _request.TagForChildDirectedTreatment = tagForChildDirectedTreatment;
                 return this;
             }
 
             public AdRequest Build()
             {
-                return _request;
+                return new AdRequest();
             }
         }
     }
@@ -89,9 +76,10 @@ namespace GoogleMobileAds.Api
     {
     }
 
-    public class InterstitialAd
+    // What both kinds of ad share: loading, and the events around a show.
+    public abstract class Ad
     {
-        private bool _loaded;
+        protected bool _loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -99,11 +87,7 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public InterstitialAd(string adUnitId)
-        {
-        }
-
-        public void LoadAd(AdRequest request)
+        protected void Load()
         {
             AdsRunner.NextFrame(() =>
             {
@@ -117,13 +101,39 @@ namespace GoogleMobileAds.Api
             return _loaded;
         }
 
+        // False when nothing is loaded to show.
+        protected bool Open()
+        {
+            if (_loaded)
+            {
+                OnAdOpening?.Invoke(this, EventArgs.Empty);
+            }
+            return _loaded;
+        }
+
+        protected void Close()
+        {
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class InterstitialAd : Ad
+    {
+        public InterstitialAd(string adUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            Load();
+        }
+
         public void Show()
         {
-            if (!_loaded)
+            if (!Open())
             {
                 return;
             }
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
             MobileAds.Record("interstitial");
             // the full-screen ad sends the game to the background the frame after, and closing it brings it back a frame later
             AdsRunner.NextFrame(() =>
@@ -131,7 +141,7 @@ namespace GoogleMobileAds.Api
                 Host.Pause(true);
                 AdsRunner.NextFrame(() =>
                 {
-                    OnAdClosed?.Invoke(this, EventArgs.Empty);
+                    Close();
                     Host.Pause(false);
                 });
             });
@@ -143,18 +153,12 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : Ad
     {
         private static RewardBasedVideoAd _instance;
-        private bool _loaded;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
 
         public static RewardBasedVideoAd Instance
         {
@@ -170,38 +174,27 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            AdsRunner.NextFrame(() =>
-            {
-                _loaded = true;
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            });
-        }
-
-        public bool IsLoaded()
-        {
-            return _loaded;
+            Load();
         }
 
         public void Show()
         {
-            if (!_loaded)
+            if (!Open())
             {
                 return;
             }
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             MobileAds.Record("rewarded video");
             OnAdRewarded?.Invoke(this, new Reward { Type = "coin", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Close();
         }
     }
 
     // Runs the ad network's answers on the game loop, a frame later. A new runner means a new game world (the old one was destroyed),
     // so the ad state of the old world is dropped.
-    internal class AdsRunner : MonoBehaviour
+    internal static class AdsRunner
     {
-        private static AdsRunner _runner;
-        private static readonly Queue<Action> _pending = new Queue<Action>();
+        private static FrameQueue _runner;
 
         internal static bool Ensure()
         {
@@ -209,27 +202,15 @@ namespace GoogleMobileAds.Api
             {
                 return false;
             }
-            _pending.Clear();
             MobileAds.Shown.Clear();
-            GameObject go = new GameObject("AdsRunner");
-            go.hideFlags = HideFlags.HideAndDontSave;
-            DontDestroyOnLoad(go);
-            _runner = go.AddComponent<AdsRunner>();
+            _runner = FrameQueue.Make("AdsRunner");
             return true;
         }
 
         internal static void NextFrame(Action action)
         {
             Ensure();
-            _pending.Enqueue(action);
-        }
-
-        private void Update()
-        {
-            for (int n = _pending.Count; n > 0; n--)
-            {
-                _pending.Dequeue()();
-            }
+            _runner.Add(action);
         }
     }
 }

@@ -1,16 +1,14 @@
-// Stands in for the AdMob mediation adapters for AdColony, Vungle and AppLovin (plain stand-in): the extras are kept as plain holders.
+// Stands in for the AdMob mediation adapters for AdColony, Vungle and AppLovin (plain stand-in): the extras are taken and not kept.
 namespace GoogleMobileAds.Api.Mediation.AdColony
 {
     public class AdColonyMediationExtras : MediationExtras
     {
         public void SetShowPrePopup(bool showPrePopup)
         {
-            Extras["show_pre_popup"] = showPrePopup.ToString();
         }
 
         public void SetShowPostPopup(bool showPostPopup)
         {
-            Extras["show_post_popup"] = showPostPopup.ToString();
         }
     }
 }
@@ -21,7 +19,6 @@ namespace GoogleMobileAds.Api.Mediation.Vungle
     {
         public void SetAllPlacements(string[] placements)
         {
-            Extras["all_placements"] = string.Join(",", placements);
         }
     }
 

@@ -5,10 +5,6 @@ public class InternetReachabilityVerifier : MonoBehaviour
 {
     public enum Status
     {
-        Offline,
-        PendingVerification,
-        Error,
-        Mismatch,
         NetVerified
     }
 

@@ -102,30 +102,10 @@ public class JSONObject
         }
     }
 
-    public float f
-    {
-        get { return (float)n; }
-    }
-
-    public int Count
-    {
-        get { return list == null ? -1 : list.Count; }
-    }
-
     public JSONObject this[string index]
     {
         get { return GetField(index); }
         set { SetField(index, value); }
-    }
-
-    public JSONObject this[int index]
-    {
-        get { return list[index]; }
-    }
-
-    public bool HasField(string name)
-    {
-        return keys != null && keys.Contains(name);
     }
 
     public JSONObject GetField(string name)
@@ -169,19 +149,9 @@ public class JSONObject
         AddField(name, new JSONObject { type = Type.NUMBER, useInt = true, i = val, n = val });
     }
 
-    public void AddField(string name, long val)
-    {
-        AddField(name, new JSONObject { type = Type.NUMBER, useInt = true, i = val, n = val });
-    }
-
     public void AddField(string name, float val)
     {
         AddField(name, new JSONObject { type = Type.NUMBER, n = double.Parse(val.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture), i = (long)val });
-    }
-
-    public void AddField(string name, bool val)
-    {
-        AddField(name, new JSONObject { type = Type.BOOL, b = val });
     }
 
     private JToken ToToken()

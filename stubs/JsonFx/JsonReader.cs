@@ -20,26 +20,34 @@ namespace JsonFx.Json
 
         public static object Deserialize(string value)
         {
-            using (JsonTextReader reader = new JsonTextReader(new StringReader(value)) { DateParseHandling = DateParseHandling.None })
+            return ReadPlain(value, false);
+        }
+
+        // Objects as Dictionary<string, object>, arrays as object[] (or List<object>); date-like strings stay text.
+        // The Game Data Editor stand-in reads its data file through here too.
+        internal static object ReadPlain(string json, bool arraysAsLists)
+        {
+            using (JsonTextReader reader = new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None })
             {
-                return ToPlain(JToken.ReadFrom(reader));
+                return ToPlain(JToken.ReadFrom(reader), arraysAsLists);
             }
         }
 
-        private static object ToPlain(JToken token)
+        private static object ToPlain(JToken token, bool arraysAsLists)
         {
             if (token is JObject obj)
             {
                 Dictionary<string, object> dict = new Dictionary<string, object>();
                 foreach (JProperty p in obj.Properties())
                 {
-                    dict[p.Name] = ToPlain(p.Value);
+                    dict[p.Name] = ToPlain(p.Value, arraysAsLists);
                 }
                 return dict;
             }
             if (token is JArray arr)
             {
-                return arr.Select(ToPlain).ToArray();
+                IEnumerable<object> items = arr.Select(t => ToPlain(t, arraysAsLists));
+                return arraysAsLists ? (object)items.ToList() : items.ToArray();
             }
             return ((JValue)token).Value;
         }

@@ -1,5 +1,6 @@
 // Stand-in for More Effective Coroutines (MovementEffects.Timing): a working replacement, no package behind it.
-// IEnumerator<float> coroutines run their first step at once, then once a frame on the stand-in's scaled clock,
+// IEnumerator<float> coroutines run their first step at once (from the next frame when started inside a running
+// coroutine's step, as MEC does), then once a frame on the stand-in's scaled clock,
 // from one hidden runner object; the yielded float is the Timing time to resume at.
 using System;
 using System.Collections.Generic;
@@ -27,6 +28,7 @@ namespace MovementEffects
         static readonly List<Routine> s_routines = new List<Routine>();
         static float s_localTime;
         static int s_nextKey;
+        static bool s_running;
 
         // Yielded to wait for the next frame.
         public static float WaitForOneFrame { get { return float.NegativeInfinity; } }
@@ -49,7 +51,7 @@ namespace MovementEffects
             }
             var r = new Routine { It = coroutine, Tag = tag };
             s_routines.Add(r);
-            Step(r);
+            if (!s_running) Step(r);
             return new CoroutineHandle(++s_nextKey);
         }
 
@@ -71,6 +73,8 @@ namespace MovementEffects
 
         static void Step(Routine r)
         {
+            bool running = s_running;
+            s_running = true;
             try
             {
                 if (!r.It.MoveNext()) r.Dead = true;
@@ -80,6 +84,10 @@ namespace MovementEffects
             {
                 r.Dead = true;
                 Debug.LogException(e);
+            }
+            finally
+            {
+                s_running = running;
             }
         }
 

@@ -15,8 +15,6 @@ namespace Assets.SimpleAndroidNotifications
     {
         public int Id;
         public TimeSpan Delay;
-        public string Title;
-        public string Message;
     }
 
     public static class NotificationManager
@@ -26,15 +24,10 @@ namespace Assets.SimpleAndroidNotifications
 
         public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor, NotificationIcon smallIcon = NotificationIcon.Bell, bool silent = false)
         {
-            ScheduledNotification notification = new ScheduledNotification { Id = ++_lastId, Delay = delay, Title = title, Message = message };
+            ScheduledNotification notification = new ScheduledNotification { Id = ++_lastId, Delay = delay };
             Scheduled.Add(notification);
             Debug.Log("Notification scheduled: in " + delay.TotalSeconds + "s \"" + title + "\" " + message);
             return notification.Id;
-        }
-
-        public static void Cancel(int id)
-        {
-            Scheduled.RemoveAll(n => n.Id == id);
         }
 
         public static void CancelAll()

@@ -11,69 +11,52 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        Consumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
         ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        NoProductsAvailable
     }
 
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
 
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
+        // The stand-in store knows a product by the game's id.
+        public string storeSpecificId
         {
-            this.id = id;
-            this.storeSpecificId = storeSpecificId;
-            this.type = type;
+            get { return id; }
         }
 
-        public ProductDefinition(string id, ProductType type) : this(id, id, type)
+        public ProductDefinition(string id)
         {
+            this.id = id;
         }
     }
 
+    // Every product costs nothing in the stand-in store.
     public class ProductMetadata
     {
-        public string localizedPriceString { get; private set; }
-        public string localizedTitle { get; private set; }
-        public string localizedDescription { get; private set; }
-        public string isoCurrencyCode { get; private set; }
-        public decimal localizedPrice { get; private set; }
-
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
+        public string isoCurrencyCode
         {
-            localizedPriceString = priceString;
-            localizedTitle = title;
-            localizedDescription = description;
-            isoCurrencyCode = currencyCode;
-            this.localizedPrice = localizedPrice;
+            get { return "USD"; }
+        }
+
+        public decimal localizedPrice
+        {
+            get { return 0m; }
         }
     }
 
@@ -81,19 +64,18 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
-        public bool availableToPurchase { get; private set; }
         public string receipt { get; internal set; }
 
-        public bool hasReceipt
+        // Every product of the stand-in store can be bought.
+        public bool availableToPurchase
         {
-            get { return !string.IsNullOrEmpty(receipt); }
+            get { return true; }
         }
 
         internal Product(ProductDefinition definition)
         {
             this.definition = definition;
-            metadata = new ProductMetadata("$0.00", definition.id, string.Empty, "USD", 0m);
-            availableToPurchase = true;
+            metadata = new ProductMetadata();
         }
     }
 
@@ -126,8 +108,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IExtensionProvider
@@ -169,7 +149,7 @@ namespace UnityEngine.Purchasing
         {
             if (!_products.Any(p => p.id == id))
             {
-                _products.Add(new ProductDefinition(id, type));
+                _products.Add(new ProductDefinition(id));
             }
             return this;
         }
@@ -200,10 +180,9 @@ namespace UnityEngine.Purchasing
     }
 
     // The store's side: answers purchases (unpaid unless a test set the product paid) on the game loop.
-    public class StandInStore : MonoBehaviour
+    public static class StandInStore
     {
-        private static StandInStore _runner;
-        private static readonly Queue<Action> _pending = new Queue<Action>();
+        private static FrameQueue _runner;
         private static readonly HashSet<string> _paid = new HashSet<string>();
         private static int _lastTransaction;
 
@@ -217,21 +196,9 @@ namespace UnityEngine.Purchasing
         {
             if (_runner == null)
             {
-                _pending.Clear();
-                GameObject go = new GameObject("StandInStore");
-                go.hideFlags = HideFlags.HideAndDontSave;
-                DontDestroyOnLoad(go);
-                _runner = go.AddComponent<StandInStore>();
+                _runner = FrameQueue.Make("StandInStore");
             }
-            _pending.Enqueue(action);
-        }
-
-        private void Update()
-        {
-            for (int n = _pending.Count; n > 0; n--)
-            {
-                _pending.Dequeue()();
-            }
+            _runner.Add(action);
         }
 
         internal class Controller : IStoreController, IExtensionProvider
@@ -244,11 +211,6 @@ namespace UnityEngine.Purchasing
             {
                 _listener = listener;
                 products = new ProductCollection(all);
-            }
-
-            public void InitiatePurchase(string productId)
-            {
-                InitiatePurchase(products.WithID(productId));
             }
 
             public void InitiatePurchase(Product product)
@@ -280,10 +242,6 @@ namespace UnityEngine.Purchasing
                     });
                     _listener.ProcessPurchase(new PurchaseEventArgs(product));
                 });
-            }
-
-            public void ConfirmPendingPurchase(Product product)
-            {
             }
         }
     }

@@ -100,21 +100,19 @@ namespace Spine
     public class Skeleton
     {
         internal object _owner;
-        internal string _skin;
-        internal Color _color = Color.white;
 
         internal Skeleton(SkeletonData data) { this.data = data; }
 
         public SkeletonData data { get; }
 
-        public void SetSkin(string skinName) { _skin = skinName; }
+        public void SetSkin(string skinName) { }
 
         public void SetSlotsToSetupPose() { }
     }
 
     public static class SkeletonExtensions
     {
-        public static void SetColor(this Skeleton skeleton, Color color) { skeleton._color = color; }
+        public static void SetColor(this Skeleton skeleton, Color color) { }
     }
 
     public class TrackEntry

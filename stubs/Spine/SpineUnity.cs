@@ -1,7 +1,8 @@
 // Stand-in for spine-unity (namespace Spine.Unity): a plain stand-in with an event clock, nothing drawn.
 // A SkeletonDataAsset is a Resources ".spine" placeholder: JSON { "animations": { name: { "duration": s, "events": { name: s } } } }.
 // Animations it lacks, and a renderer with no asset at all, take Resources/Spine/default.spine.
-// SkeletonAnimation and SkeletonGraphic advance their AnimationState by Time.deltaTime * timeScale each Update.
+// SkeletonAnimation advances its AnimationState by Time.deltaTime * timeScale each Update; a SkeletonGraphic only holds its
+// skeleton (nothing in the game reads a graphic's animation: startingAnimation, startingLoop and timeScale are only held).
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,7 +97,6 @@ namespace Spine.Unity
         public bool startingLoop;
         public float timeScale = 1f;
         Skeleton _skeleton;
-        AnimationState _state;
 
         bool Valid { get { return _skeleton != null && _skeleton._owner == this; } }
 
@@ -110,32 +110,13 @@ namespace Spine.Unity
             set { _skeleton = value; }
         }
 
-        public AnimationState AnimationState
-        {
-            get
-            {
-                Initialize(false);
-                return _state;
-            }
-        }
-
         void Awake() { Initialize(false); }
 
-        // Builds the skeleton and plays startingAnimation if the skeleton has it.
         public void Initialize(bool overwrite)
         {
             if (Valid && !overwrite) return;
-            if (Valid) _state._dropped = true;
             _skeleton = new Skeleton(SkeletonDataAsset.DataOf(skeletonDataAsset)) { _owner = this };
             if (!string.IsNullOrEmpty(initialSkinName)) _skeleton.SetSkin(initialSkinName);
-            _state = new AnimationState(_skeleton.data);
-            if (!string.IsNullOrEmpty(startingAnimation) && _skeleton.data.FindAnimation(startingAnimation) != null)
-                _state.SetAnimation(0, startingAnimation, startingLoop);
-        }
-
-        void Update()
-        {
-            if (Valid) _state.Update(Time.deltaTime * timeScale);
         }
     }
 }

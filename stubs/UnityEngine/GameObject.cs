@@ -17,11 +17,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, null, true, false) { }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         // asset: a prefab (or part of one), outside the scene: no lifecycle, no frames.
         internal GameObject(string name, Transform parent, bool active, bool asset)
         {
@@ -69,8 +64,6 @@ namespace UnityEngine
             else if (was && !now) Life.Deactivate(this);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         // Awake, then OnEnable, right away when the object is active in the scene.
@@ -82,9 +75,6 @@ namespace UnityEngine
                 Debug.LogError("AddComponent: " + componentType + " can't be added to " + _name);
                 return null;
             }
-            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type r in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (r != null && FindComponent(r) == null) AddComponent(r);
             Component c = Attach(componentType);
             FillBlanks(c);
             if (c is MonoBehaviour mb && activeInHierarchy) Life.Awaken(mb);
@@ -117,19 +107,7 @@ namespace UnityEngine
             return c;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = (T)(object)FindComponent(typeof(T));
-            return component != null;
-        }
-
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
 
         public Component[] GetComponents(Type type)
         {
@@ -138,7 +116,6 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
@@ -148,7 +125,6 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c); }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
@@ -173,9 +149,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return Array.ConvertAll(GetComponentsInParent(typeof(T), includeInactive), c => (T)(object)c); }
-
         public Component[] GetComponentsInParent(Type type, bool includeInactive)
         {
             var list = new List<Component>();
@@ -188,12 +161,10 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
         // Calls the method of that name (any access) on every script of this object; not sent to inactive objects.
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy) return;
             bool found = false;
@@ -202,28 +173,8 @@ namespace UnityEngine
                 if (!(c is MonoBehaviour mb) || mb._destroyed) continue;
                 if (Life.CallByName(mb, methodName, value, out _)) found = true;
             }
-            if (!found && options == SendMessageOptions.RequireReceiver)
+            if (!found)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        // A path "A/B" starts at a root; a plain name matches any active object.
-        public static GameObject Find(string name)
-        {
-            string path = name.TrimStart('/');
-            int i = path.IndexOf('/');
-            if (i >= 0)
-            {
-                foreach (Transform root in Host.s_roots.ToArray())
-                {
-                    if (root._go._name != path.Substring(0, i) || !root._go._activeSelf) continue;
-                    Transform t = root.Find(path.Substring(i + 1));
-                    if (t != null && t._go.activeInHierarchy) return t._go;
-                }
-                return null;
-            }
-            foreach (GameObject go in Host.AllObjects(false))
-                if (go._name == path) return go;
-            return null;
         }
     }
 
@@ -235,29 +186,11 @@ namespace UnityEngine
         public Transform transform { get { return _go._transform; } }
         public string tag { get { return _go.tag; } set { _go.tag = value; } }
 
-        public bool CompareTag(string tag) { return _go.tag == tag; }
         public T GetComponent<T>() { return _go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return _go.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return _go.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return _go.GetComponents<T>(); }
-        public void GetComponents<T>(List<T> results) { _go.GetComponents(results); }
-        public Component[] GetComponents(Type type) { return _go.GetComponents(type); }
-        public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return _go.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return _go.GetComponentInChildren(type); }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { return _go.GetComponentInChildren(type, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return _go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return _go.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type) { return _go.GetComponentsInChildren(type); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return _go.GetComponentsInChildren(type, includeInactive); }
         public T GetComponentInParent<T>() { return _go.GetComponentInParent<T>(); }
-        public Component GetComponentInParent(Type type) { return _go.GetComponentInParent(type); }
-        public T[] GetComponentsInParent<T>() { return _go.GetComponentsInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return _go.GetComponentsInParent<T>(includeInactive); }
-        public void SendMessage(string methodName) { _go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { _go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { _go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { _go.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static List<string> OpenedUrls { get; } = new List<string>();
         public static bool QuitRequested { get; set; }
         public static string ResourcesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
-        public static string ActiveScene { get; private set; } = "";
 
         // Root objects of the scene and of DontDestroyOnLoad, in order (a copy).
         public static List<GameObject> Roots { get { return s_roots.ConvertAll(t => t._go); } }
@@ -58,10 +57,9 @@ namespace UnityEngine
             s_scenes.Clear();
             OpenedUrls.Clear();
             QuitRequested = false;
-            ActiveScene = "";
             Resources.Clear();
             Camera.s_fallback = null;
-            Time.s_time = Time.s_unscaledTime = Time.s_levelLoadTime = 0;
+            Time.s_time = Time.s_unscaledTime = 0;
             Time.s_frameCount = 0;
             Time.s_timeScale = 1f;
             Time.s_deltaTime = Time.Frame;
@@ -69,7 +67,6 @@ namespace UnityEngine
             Input.Reset();
             Screen.SetResolution(1920, 1080, true);
             Application.persistentDataPath = persistentDataPath;
-            Application.targetFrameRate = -1;
             Directory.CreateDirectory(persistentDataPath);
             PlayerPrefs.Load();
         }
@@ -112,7 +109,7 @@ namespace UnityEngine
                 op.progress = 0.9f;
                 if (op._scene != null && !op.allowSceneActivation) continue;
                 s_asyncOps.Remove(op);
-                if (op._scene != null) LoadScene(op._scene, op._additive);
+                if (op._scene != null) LoadScene(op._scene);
                 op.Finish();
             }
             Input.EndFrame();
@@ -141,23 +138,40 @@ namespace UnityEngine
         }
 
         // Destroys the scene's roots (not DontDestroyOnLoad or HideFlags.DontSave ones) and runs the registered scene set-up.
-        internal static void LoadScene(string name, bool additive)
+        internal static void LoadScene(string name)
         {
             if (!s_scenes.TryGetValue(name, out Action load))
             {
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered");
                 return;
             }
-            if (!additive)
-            {
-                foreach (Transform t in s_roots.ToArray())
-                    if (!t._go._dontDestroy && (t._go.hideFlags & HideFlags.DontSave) != HideFlags.DontSave) Life.DestroyNow(t._go);
-                s_behaviours.RemoveAll(mb => mb._destroyed);
-                ActiveScene = name;
-                Time.s_levelLoadTime = Time.s_time;
-            }
+            foreach (Transform t in s_roots.ToArray())
+                if (!t._go._dontDestroy && (t._go.hideFlags & HideFlags.DontSave) != HideFlags.DontSave) Life.DestroyNow(t._go);
+            s_behaviours.RemoveAll(mb => mb._destroyed);
             load();
-            SceneManagement.SceneManager.RaiseLoaded(name, additive);
+            SceneManagement.SceneManager.RaiseLoaded(name);
+        }
+    }
+
+    // A DontDestroyOnLoad object on which an outside library's stand-in runs its answers on the game loop, a frame after
+    // they were queued. Host.Reset destroys it, and with it what the old game world left queued.
+    internal class FrameQueue : MonoBehaviour
+    {
+        readonly Queue<Action> _pending = new Queue<Action>();
+
+        internal static FrameQueue Make(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.hideFlags = HideFlags.HideAndDontSave;
+            DontDestroyOnLoad(go);
+            return go.AddComponent<FrameQueue>();
+        }
+
+        internal void Add(Action action) { _pending.Enqueue(action); }
+
+        void Update()
+        {
+            for (int n = _pending.Count; n > 0; n--) _pending.Dequeue()();
         }
     }
 }
@@ -169,34 +183,24 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded { get { return true; } }
-        public int buildIndex { get { return 0; } }
     }
 
     // Loads run the scene set-up registered with Host.RegisterScene, on the following frame's end.
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-
-        // At the end of the current frame.
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode)._startFrame--; }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            var op = new AsyncOperation { _scene = sceneName, _additive = mode == LoadSceneMode.Additive, _startFrame = Time.s_frameCount };
+            var op = new AsyncOperation { _scene = sceneName, _startFrame = Time.s_frameCount };
             Host.s_asyncOps.Add(op);
             return op;
         }
 
-        public static Scene GetActiveScene() { return new Scene { name = Host.ActiveScene }; }
-
         // After the scene's objects had Awake and OnEnable, before their Start.
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-        internal static void RaiseLoaded(string name, bool additive)
+        internal static void RaiseLoaded(string name)
         {
-            sceneLoaded?.Invoke(new Scene { name = name }, additive ? LoadSceneMode.Additive : LoadSceneMode.Single);
+            sceneLoaded?.Invoke(new Scene { name = name }, LoadSceneMode.Single);
         }
     }
 }

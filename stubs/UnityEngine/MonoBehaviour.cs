@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Life.StartRoutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Life.StartRoutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
         public Coroutine StartCoroutine(string methodName, object value)
@@ -26,12 +26,10 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            return Life.StartRoutine(this, e, methodName);
+            return Life.StartRoutine(this, e);
         }
 
         public void StopCoroutine(IEnumerator routine) { Life.Stop(this, c => c._routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Life.Stop(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { Life.Stop(this, c => c._methodName == methodName); }
         public void StopAllCoroutines() { Life.Stop(this, c => true); }
     }
 
@@ -41,7 +39,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour _owner;
         internal IEnumerator _routine;
-        internal string _methodName;
         internal readonly List<IEnumerator> _stack = new List<IEnumerator>();
         internal object _wait;
         internal int _resumeFrame;
@@ -56,58 +53,15 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        double _until = -1;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (_until < 0) _until = Time.s_unscaledTime + waitTime;
-                if (Time.s_unscaledTime + 1e-6 < _until) return true;
-                _until = -1;
-                return false;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-        public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting { get { return !_predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-        public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting { get { return _predicate(); } }
-    }
 
     // Scene loads and UnloadUnusedAssets: done on a following frame (see Host).
     public class AsyncOperation : YieldInstruction
     {
         internal string _scene;
-        internal bool _additive;
         internal int _startFrame;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Finish()
@@ -118,18 +72,11 @@ namespace UnityEngine
         }
     }
 
-    // No network for the old web class: it is done at once, with empty text and an error.
-    public sealed class WWW : CustomYieldInstruction, IDisposable
+    // No network for the old web class: it is done on the next frame, with empty text.
+    public sealed class WWW : YieldInstruction
     {
-        public WWW(string url) { this.url = url; }
-        public string url { get; }
+        public WWW(string url) { }
         public string text { get { return ""; } }
-        public byte[] bytes { get { return new byte[0]; } }
-        public string error { get { return "WWW is not available"; } }
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public override bool keepWaiting { get { return false; } }
-        public void Dispose() { }
     }
 
     // The lifecycle: callbacks by name, activation, destruction, coroutines.
@@ -331,7 +278,7 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null)
             {
@@ -343,7 +290,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { _owner = mb, _routine = routine, _methodName = methodName };
+            var co = new Coroutine { _owner = mb, _routine = routine };
             co._stack.Add(routine);
             mb._hasCoroutines = true;
             Host.s_coroutines.Add(co);
@@ -383,7 +330,7 @@ namespace UnityEngine
                     continue;
                 }
                 object y = top.Current;
-                if (y is IEnumerator nested && !(y is CustomYieldInstruction))
+                if (y is IEnumerator nested)
                 {
                     co._stack.Add(nested);
                     continue;
@@ -401,7 +348,6 @@ namespace UnityEngine
             if (w is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame || Time.s_frameCount < co._resumeFrame) return false;
             if (w is WaitForSeconds) return Time.s_time + 1e-6 >= co._until;
-            if (w is CustomYieldInstruction c) return !c.keepWaiting;
             if (w is Coroutine other) return other._done;
             if (w is AsyncOperation op) return op.isDone;
             return true;

@@ -71,8 +71,6 @@ namespace UnityEngine
             return op;
         }
 
-        public static void UnloadAsset(Object assetToUnload) { }
-
         static string Key(string path) { return path.Replace('\\', '/').Trim('/').ToLowerInvariant(); }
 
         static Dictionary<string, List<string>> Index()
@@ -319,11 +317,6 @@ namespace UnityEngine
     {
         byte[] _bytes = new byte[0];
 
-        public TextAsset() { }
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text); }
-
-        public byte[] bytes { get { return _bytes; } }
-
         public string text
         {
             get
@@ -338,35 +331,13 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public class Sprite : Object
-    {
-        public Rect rect { get; set; }
-        public Texture2D texture { get; set; }
-    }
+    public class Sprite : Object { }
 
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
+    public class Texture : Object { }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
+    public class Texture2D : Texture { }
 
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
-    public class Material : Object
-    {
-        internal Material() { }
-        public Material(Material source) { _name = source._name; color = source.color; }
-        public Color color { get; set; } = Color.white;
-    }
+    public class Material : Object { }
 
     public class AudioClip : Object
     {

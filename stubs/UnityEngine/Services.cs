@@ -14,14 +14,8 @@ namespace UnityEngine
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
         public static void Log(object message) { Host.Output.WriteLine(Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Host.Output.WriteLine("WARNING: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Host.Output.WriteLine("ERROR: " + Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
         // The exception with the top of its stack (the first frame outside the framework), as Unity's console shows it.
         public static void LogException(Exception exception)
@@ -30,25 +24,18 @@ namespace UnityEngine
             string top = (Array.Find(frames, f => !f.TrimStart().StartsWith("at System.")) ?? frames[0]).Trim();
             LogError(exception.GetType().Name + ": " + exception.Message + (top.Length > 0 ? "\n  " + top : ""));
         }
-
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
     }
 
     public static class Time
     {
         internal const float Frame = 1f / 60f;
-        internal static double s_time, s_unscaledTime, s_levelLoadTime;
+        internal static double s_time, s_unscaledTime;
         internal static int s_frameCount;
         internal static float s_timeScale = 1f, s_deltaTime = Frame;
 
         public static float deltaTime { get { return s_deltaTime; } }
         public static float unscaledDeltaTime { get { return Frame; } }
-        public static float smoothDeltaTime { get { return s_deltaTime; } }
-        public static float fixedDeltaTime { get; set; } = Frame;
-        public static float time { get { return (float)s_time; } }
-        public static float unscaledTime { get { return (float)s_unscaledTime; } }
         public static float realtimeSinceStartup { get { return (float)s_unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return (float)(s_time - s_levelLoadTime); } }
         public static int frameCount { get { return s_frameCount; } }
 
         public static float timeScale
@@ -127,21 +114,9 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
-    }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-        Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-        Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18
-    }
-
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { Chinese = 6, English = 10, Korean = 23 }
 
     public static class Application
     {
@@ -152,14 +127,8 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static string persistentDataPath { get; internal set; } = Path.Combine(AppContext.BaseDirectory, "save");
-        public static string version { get { return "1.0"; } }
         public static string identifier { get { return "com.dorteria.GrowTower"; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url)
         {
@@ -207,72 +176,48 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum DeviceType { Handheld = 1 }
 
     public static class SystemInfo
     {
         public static DeviceType deviceType { get { return DeviceType.Handheld; } }
         public static string deviceUniqueIdentifier { get { return "growtower-device-0001"; } }
-        public static string deviceModel { get { return "Android Phone"; } }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
-    }
+    public enum KeyCode { Escape = 27 }
 
-    // Nothing is pressed unless the host says so: the *Down/*Up sets last one frame (cleared at the end of Host.Step),
-    // the held sets until the host clears them.
+    // Nothing is pressed unless the host says so, and only for one frame (cleared at the end of Host.Step); no finger touches.
     public static class Input
     {
         internal static Vector3 _mousePosition;
-        internal static readonly List<Touch> _touches = new List<Touch>();
-        internal static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>(), _keysHeld = new HashSet<KeyCode>(), _keysUp = new HashSet<KeyCode>();
-        internal static readonly HashSet<int> _mouseDown = new HashSet<int>(), _mouseHeld = new HashSet<int>(), _mouseUp = new HashSet<int>();
+        internal static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>();
+        internal static readonly HashSet<int> _mouseDown = new HashSet<int>();
 
         public static Vector3 mousePosition { get { return _mousePosition; } }
-        public static int touchCount { get { return _touches.Count; } }
-        public static Touch[] touches { get { return _touches.ToArray(); } }
+        public static int touchCount { get { return 0; } }
         public static bool multiTouchEnabled { get; set; } = true;
-        public static bool anyKeyDown { get { return _keysDown.Count > 0 || _mouseDown.Count > 0; } }
-        public static bool anyKey { get { return _keysHeld.Count > 0 || _mouseHeld.Count > 0 || anyKeyDown; } }
 
-        public static Touch GetTouch(int index) { return _touches[index]; }
+        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index)); }
         public static bool GetKeyDown(KeyCode key) { return _keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return _keysHeld.Contains(key) || _keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return _keysUp.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return _mouseDown.Contains(button); }
-        public static bool GetMouseButton(int button) { return _mouseHeld.Contains(button) || _mouseDown.Contains(button); }
-        public static bool GetMouseButtonUp(int button) { return _mouseUp.Contains(button); }
 
         internal static void EndFrame()
         {
             _keysDown.Clear();
-            _keysUp.Clear();
             _mouseDown.Clear();
-            _mouseUp.Clear();
         }
 
         internal static void Reset()
         {
             EndFrame();
-            _keysHeld.Clear();
-            _mouseHeld.Clear();
-            _touches.Clear();
             _mousePosition = Vector3.zero;
         }
     }

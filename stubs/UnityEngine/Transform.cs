@@ -19,7 +19,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
         public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
         public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
-        public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); } }
 
         public Vector3 position
@@ -43,19 +42,7 @@ namespace UnityEngine
             set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t._parent != null) t = t._parent;
-                return t;
-            }
-        }
 
         public int childCount { get { return _children.Count; } }
 
@@ -137,8 +124,6 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
-
         public Vector2 sizeDelta { get; set; }
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
@@ -149,8 +134,6 @@ namespace UnityEngine
             get { return _localPosition; }
             set { _localPosition = new Vector3(value.x, value.y, _localPosition.z); }
         }
-
-        public Vector3 anchoredPosition3D { get { return _localPosition; } set { _localPosition = value; } }
 
         public Vector2 offsetMin
         {
@@ -175,13 +158,6 @@ namespace UnityEngine
         }
 
         public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 s = sizeDelta;
-            s[(int)axis] = size;
-            sizeDelta = s;
-        }
     }
 
     public static class RectTransformUtility
@@ -195,11 +171,6 @@ namespace UnityEngine
             float x0 = p.x + r.x * s.x, y0 = p.y + r.y * s.y, x1 = x0 + r.width * s.x, y1 = y0 + r.height * s.y;
             return screenPoint.x >= Mathf.Min(x0, x1) && screenPoint.x <= Mathf.Max(x0, x1)
                 && screenPoint.y >= Mathf.Min(y0, y1) && screenPoint.y <= Mathf.Max(y0, y1);
-        }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint);
         }
     }
 }

@@ -1,5 +1,5 @@
 // The town (J11): opened by its tutorial at wave 5, buildings built and upgraded on the game clock, workers' income,
-// and the offline income paid on resume.
+// sub-upgrades (workers, lab, guild heroes, barrack minions) and the offline income paid on resume.
 using System;
 using UnityEngine;
 using Xunit;
@@ -21,6 +21,72 @@ namespace GrowTower.Tests
             game.Restart();
             game.Type("wait 8");
             return game;
+        }
+
+        // A building left by earlier play at that slot and level.
+        static void Built(string name, int slot, int level)
+        {
+            Bldg bldg = new Bldg();
+            bldg.CopyData(DBLoader.GetBldgData(name));
+            bldg._slotNo = slot;
+            bldg._upgradeCnt = level;
+            bldg._endTime = -1;
+            UserData.SetBldg(bldg);
+        }
+
+        static GameSession Opened(Action save)
+        {
+            return Saved(() =>
+            {
+                PlayerPrefEx.setInt("_TownOpen", 2);
+                PlayerPrefEx.setString("_myRealGold", "9000");
+                PlayerPrefEx.setInt("_myWood", 1000);
+                PlayerPrefEx.setInt("_myJewel", 1000);
+                save();
+            });
+        }
+
+        const string Cell = Town + "/BasePopup1/SidePopup/_scroll/content/CellClone(Clone)#";
+
+        [Fact]
+        public void HutHiresWorkersLabCutsCostsAndStorageLevel2RaisesTheCapAgain()
+        {
+            using GameSession game = Opened(() =>
+            {
+                Built("bldg_workerhut", 1, 1);
+                Built("bldg_storage", 2, 1);
+                Built("bldg_lab", 3, 2);
+            });
+            game.Type("tap Canvas/UIRootTownSub/_townBtnObj", "wait 1", "tap " + Town + "/Slot1", "tap " + Cell + "1/_btnBuy",
+                "tap " + Cell + "3/_btnBuy", "tap " + Town + "/Slot3", "tap " + Cell + "2/_btnBuy");
+            string sub = game.Show("Canvas/UIRootTownSub");
+            Assert.Contains("_txtGold \"1/5\"", sub);
+            Assert.Contains("_txtJewel \"1/5\"", sub);
+            Assert.Contains("Upgrade cost 95%", game.Show(Cell + "2"));
+            Assert.Equal(9000 - 200 - 200 - 500, UserData._myRealGold);
+
+            game.Type("tap " + Town + "/Slot2", "tap " + Town + "/BasePopup0/_btnBuy", "wait 46");
+            Assert.Equal(2, UserData._myBldgData[5]._upgradeCnt);
+            Assert.Contains("\"810/2,000\"", game.Show("Canvas/UIShowCurrency/_myWoodText"));
+        }
+
+        [Fact]
+        public void GuildHiresAHeroAndBarrackMinionsJoinTheGateOnce()
+        {
+            using GameSession game = Opened(() =>
+            {
+                Built("bldg_guild", 1, 1);
+                Built("bldg_barrack", 2, 1);
+                PlayerPrefEx.setInt("_GateLevel", 3);
+            });
+            game.Type("tap Canvas/UIRootTownSub/_townBtnObj", "wait 1", "tap " + Town + "/Slot1", "tap " + Cell + "1/_btnBuy",
+                "tap " + Town + "/Slot2", "tap " + Cell + "1/_btnBuy", "tap " + Cell + "2/_btnBuy", "tap " + Cell + "3/_btnBuy");
+            Assert.Contains("\"Hunter\":{\"_myKind\":1501,\"_bOwned\":true", PlayerPrefs.GetString("_myHeroData"));
+            Assert.Equal(9000 - 1500 - 300 - 500 - 800, UserData._myRealGold);
+            foreach (string kind in new[] { "MinionHumanSword", "MinionHumanBomb", "MinionCatapult" })
+            {
+                Assert.Single(Host.Roots, r => r.name == kind + "(Clone)" && r.activeSelf);
+            }
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 // Jamega's shot: an arrow that jumps from the enemy it hit to another one nearby until its hits run out.
 public class CONBouncingProjectile : CONArrow

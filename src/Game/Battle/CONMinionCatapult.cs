@@ -1,14 +1,6 @@
-// A catapult behind the gate: stays where MGStage put it and hurls a stone at the nearest monster in range.
-public class CONMinionCatapult : CONCharacter
+// A catapult behind the gate: hurls a stone.
+public class CONMinionCatapult : CONMinionRanged
 {
-    public override void OnEnable()
-    {
-        base.OnEnable();
-
-        setStatus(eCharacterStatus.Idle);
-        NextState();
-    }
-
     protected override void RangeAttack()
     {
         _hitData._attackPower = new sAttackPower(getAttackPower());

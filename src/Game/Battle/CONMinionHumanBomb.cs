@@ -1,14 +1,6 @@
-// A bomber on the gate: stays where MGStage put it and throws a bomb, drawn after its skin level, at the nearest monster in range.
-public class CONMinionHumanBomb : CONCharacter
+// A bomber on the gate: throws a bomb, drawn after its skin level.
+public class CONMinionHumanBomb : CONMinionRanged
 {
-    public override void OnEnable()
-    {
-        base.OnEnable();
-
-        setStatus(eCharacterStatus.Idle);
-        NextState();
-    }
-
     protected override void RangeAttack()
     {
         _hitData._attackPower = new sAttackPower(getAttackPower());

@@ -1,14 +1,6 @@
-// A bowman on the gate wall: stays where MGStage put it and shoots an arrow at the nearest monster in its range.
-public class CONMinionHumanBow : CONCharacter
+// A bowman on the gate wall: shoots an arrow.
+public class CONMinionHumanBow : CONMinionRanged
 {
-    public override void OnEnable()
-    {
-        base.OnEnable();
-
-        setStatus(eCharacterStatus.Idle);
-        NextState();
-    }
-
     protected override void RangeAttack()
     {
         _hitData._attackPower = new sAttackPower(getAttackPower());

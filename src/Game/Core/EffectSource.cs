@@ -4,7 +4,6 @@ using UnityEngine;
 public class EffectSource : MonoBehaviour
 {
     public AudioSource mySource { get; private set; }
-    public string _clipName;
 
     float _endTime;
 
@@ -21,18 +20,10 @@ public class EffectSource : MonoBehaviour
 
     public void play(string clipName, AudioClip clip, float vol, bool loop)
     {
-        _clipName = clipName;
         mySource.clip = clip;
         mySource.volume = vol;
         mySource.loop = loop;
         mySource.Play();
         _endTime = Time.realtimeSinceStartup + clip.length;
-    }
-
-    public void stop()
-    {
-        mySource.Stop();
-        mySource.loop = false;
-        _endTime = 0f;
     }
 }

@@ -143,7 +143,7 @@ public class MGScene : MGSingleton<MGScene>
         }
     }
 
-    // A fresh MainScene opens on the lobby: the battle and town roots are hidden before they start.
+    // A fresh MainScene opens on the lobby: the battle and town roots are hidden and the scene's popups closed before they start.
     void setupMainScene()
     {
         if (GameSceneClass._gLobbyUiRoot == null || _setupLobby == GameSceneClass._gLobbyUiRoot)
@@ -163,6 +163,12 @@ public class MGScene : MGSingleton<MGScene>
         if (gameRoot != null)
         {
             gameRoot.SetActive(false);
+        }
+
+        // they woke to register themselves (GameSceneClass); the game opens each one (Init, ShowItemPopup ...)
+        foreach (UIPopup popup in GameSceneClass._gUiRoot.GetComponentsInChildren<UIPopup>())
+        {
+            popup.gameObject.SetActive(false);
         }
     }
 

@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.UI;
 
 // The star reward box of the stage map: shows the box and gives it once the map has enough stars

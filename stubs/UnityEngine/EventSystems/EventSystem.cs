@@ -37,11 +37,6 @@ namespace UnityEngine.EventSystems
             get { return _selected; }
         }
 
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            _selected = selected;
-        }
-
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
         {
             _selected = selected;
@@ -69,7 +64,6 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position { get; set; }
         public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }

@@ -189,10 +189,9 @@ namespace UnityEngine
             PointerEventData data = new PointerEventData(system);
             data.position = ScreenPoint(go);
             data.pointerEnter = go;
-            // The touch is also the mouse: its position, and button 0 pressed and released in the frame that follows.
+            // The touch is also the mouse: its position, and button 0 down in the frame that follows.
             Input._mousePosition = new Vector3(data.position.x, data.position.y, 0f);
             Input._mouseDown.Add(0);
-            Input._mouseUp.Add(0);
 
             if (Handler<Selectable>(go) != system.currentSelectedGameObject)
                 system.SetSelectedGameObject(null, data);
@@ -202,7 +201,6 @@ namespace UnityEngine
                     pressed = t.gameObject;
             if (pressed == null)
                 pressed = Handler<IPointerClickHandler>(go);
-            data.pointerPress = pressed;
 
             data.position = ScreenPoint(to);
             data.pointerEnter = to;

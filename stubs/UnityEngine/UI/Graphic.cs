@@ -5,20 +5,8 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        Color _color = new Color(1f, 1f, 1f, 1f);
-        Material _material;
-
-        public virtual Color color
-        {
-            get { return _color; }
-            set { _color = value; }
-        }
-
-        public virtual Material material
-        {
-            get { return _material; }
-            set { _material = value; }
-        }
+        public virtual Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
+        public virtual Material material { get; set; }
 
         // Sizes come from pixels, and there are none here.
         public virtual void SetNativeSize() { }
@@ -41,17 +29,10 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-
-        float _fillAmount = 1f;
+        public enum Type { Sliced }
 
         public Sprite sprite { get; set; }
         public Type type { get; set; }
-
-        public float fillAmount
-        {
-            get { return _fillAmount; }
-            set { _fillAmount = Mathf.Clamp01(value); }
-        }
+        public float fillAmount { get; set; } = 1f;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's UI (UnityEngine.UI): ScrollRect, layout groups, CanvasScaler, Shadow/Outline. Plain data holders,
-// except that layout groups place their children; nothing is drawn.
+// Stand-in for Unity's UI (UnityEngine.UI): ScrollRect, VerticalLayoutGroup, CanvasScaler, Shadow/Outline. Plain data holders,
+// except that the layout group places its children; nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -21,19 +21,13 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class LayoutGroup : UIBehaviour
-    {
-    }
-
-    // Lays its active children out one after another from its origin, each child's size plus spacing apart (right, or down),
+    // Lays its active children out one below another from its origin, each child's height plus spacing apart,
     // at the end of every frame while it is active, as Unity's layout rebuild does.
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    public class VerticalLayoutGroup : UIBehaviour
     {
         [SerializeField] protected float m_Spacing;
 
         public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
-
-        internal abstract int Axis { get; }
 
         void LateUpdate()
         {
@@ -42,20 +36,10 @@ namespace UnityEngine.UI
             {
                 if (!child.gameObject.activeSelf)
                     continue;
-                child.localPosition = Axis == 0 ? new Vector3(at, 0f, 0f) : new Vector3(0f, -at, 0f);
-                at += ((RectTransform)child).sizeDelta[Axis] + m_Spacing;
+                child.localPosition = new Vector3(0f, -at, 0f);
+                at += ((RectTransform)child).sizeDelta.y + m_Spacing;
             }
         }
-    }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-        internal override int Axis { get { return 0; } }
-    }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-        internal override int Axis { get { return 1; } }
     }
 
     public class CanvasScaler : UIBehaviour

@@ -130,29 +130,16 @@ namespace UnityEngine.UI
         public class SliderEvent : UnityEvent<float> { }
 
         float _value;
-        float _minValue;
-        float _maxValue = 1f;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-        public float minValue
-        {
-            get { return _minValue; }
-            set { _minValue = value; this.value = _value; }
-        }
-
-        public float maxValue
-        {
-            get { return _maxValue; }
-            set { _maxValue = value; this.value = _value; }
-        }
-
+        // Kept between 0 and 1 (the game sets no other bounds).
         public virtual float value
         {
             get { return _value; }
             set
             {
-                float v = Mathf.Clamp(value, _minValue, _maxValue);
+                float v = Mathf.Clamp01(value);
                 if (_value == v)
                     return;
                 _value = v;

@@ -167,7 +167,7 @@ public class Building : MonoBehaviour {
 				}
 				if (_bldg._bldgNo == 0)
 				{
-					if (UserData._bldgLocalPush != 0)
+					if (UserData._hallLocalPush != 0)
 					{
 						UserData._hallLocalPush = 0;
 						PlayerPrefEx.setInt("_hallLocalPush", UserData._hallLocalPush);	

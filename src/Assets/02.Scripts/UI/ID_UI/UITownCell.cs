@@ -116,7 +116,7 @@ public class UITownCell : MonoBehaviour
                  || _upgradeData.IndexName.Contains("bldg_barrack_07"))
 
         {
-            _txtPercentVal.text = string.Format("{0}%", (int)((_upgradeCnt + 1) * _upgradeData.UpgradeVal));
+            _txtPercentVal.text = string.Format("{0}%", (int)((_upgradeCnt + 1) * (_upgradeData.UpgradeVal * 100)));
         }
         else
         {

@@ -378,7 +378,7 @@ public class UserTownData
     {
         if (!_upgradeData.ContainsKey(index))
         {
-            SetUpgradeCnt(index, 0);
+            _upgradeData.Add(index, 0);
             return 0;
         }
 
