@@ -41,8 +41,11 @@ namespace GrowTower.Tests
             Assert.True(Hero().getCurSkillCoolDown() > 0f);
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<CONGoblin>(), m => m.getStatus() == eCharacterStatus.Stun);
             WaitFor(game, Paladin, "WpCost \"3\"", 40);
-            game.Type("wait 5");
+            game.Type("wait 1");
             Assert.False(Hero().gameObject.activeSelf);
+            Assert.Contains("SummonCool", game.Show(Paladin));
+            game.Type("wait 4");
+            Assert.DoesNotContain("SummonCool", game.Show(Paladin));
             Assert.Contains("\"10\"", Wp(game));
             game.Type("tap " + Paladin);
             Assert.Contains("\"7\"", Wp(game));

@@ -25,6 +25,12 @@ public class MGHero
             _coolDownList[i]._coolTime -= Time.deltaTime;
             if (_coolDownList[i]._coolTime <= 0f)
             {
+                // The fallen hero leaves the deck's table: its button turns summon-ready.
+                KeyValuePair<ePrefabs, eTeam> key = new KeyValuePair<ePrefabs, eTeam>(_coolDownList[i]._heroKind, _coolDownList[i]._team);
+                if (getHero(key.Key, key.Value) != null && getHero(key.Key, key.Value).getStatus() == eCharacterStatus.Death)
+                {
+                    _conHeroDic.Remove(key);
+                }
                 _coolDownList.RemoveAt(i);
             }
         }
@@ -73,7 +79,7 @@ public class MGHero
     // The hero's battle button: a fallen hero is summoned again, a fighting one casts its skill; both cost WP.
     public void pushedHero(ePrefabs inKind, eTeam inTeam)
     {
-        CONHero hero = getHero(inKind, inTeam);
+        CONHero hero = getHero(inKind, inTeam) ?? _conHeroList[inTeam].Find(h => h._myKind == inKind);
         if (hero == null)
         {
             return;
@@ -107,12 +113,11 @@ public class MGHero
 
     void summonHero(ePrefabs inKind, eTeam inTeam)
     {
-        CONHero oldHero = getHero(inKind, inTeam);
         CONHero hero = (CONHero)GameSceneClass._gMGGame._gTeamManager.createTeamCharacter(inKind, inTeam);
         hero.initChar(UserData._myHeroData[inKind]._myLv, UserData._myHeroData[inKind]._enhanceLv);
         hero.setPosition(getGatePos(hero));
 
-        _conHeroList[inTeam].Remove(oldHero);
+        _conHeroList[inTeam].RemoveAll(h => h._myKind == inKind);
         _conHeroList[inTeam].Add(hero);
         addHeroDicList(inKind, hero);
 
