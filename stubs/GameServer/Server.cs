@@ -1,6 +1,6 @@
 // Stands in for the game's server (plain stand-in): answers MGNetwork's protocols on 127.0.0.1 in the form MGNetwork reads.
 // State lives in memory: users by ca_uid (found again by device_id), nicknames, best waves, mail. Purchases are always refused.
-// Its clock is fixed (Today), so replies repeat. Besides the game's commands it takes message_send {ca_uid, iid, qty} to put mail in.
+// Its dates are the real date (UTC). Besides the game's commands it takes message_send {ca_uid, iid, qty} to put mail in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,8 +42,6 @@ namespace GameServer
         public List<int[]> WelcomeMail = new List<int[]> { new[] { 0, 1000 } };
         // Commands answered with success "false" (to try the game's error paths).
         public HashSet<string> Fail = new HashSet<string>();
-        // The server's date: the day the game clock starts.
-        public static readonly DateTime Today = new DateTime(2020, 4, 1);
 
         // port 0 picks a free port.
         public void Start(int port)
@@ -155,7 +153,7 @@ namespace GameServer
                         result["ca_uid"] = me.CaUid;
                         result["nickname"] = me.Nickname;
                         result["pay_cnt"] = "0";    // no purchase ever goes through
-                        result["now_date"] = Date(Today);
+                        result["now_date"] = Date(DateTime.UtcNow);
                         result["interstitial"] = new JArray(Interstitials.Select(c => new JObject
                         {
                             ["is_target"] = "Y",
@@ -254,7 +252,7 @@ namespace GameServer
                 ["mid"] = (_nextMid++).ToString(),
                 ["iid"] = iid.ToString(),
                 ["qty"] = qty.ToString(),
-                ["limit_date"] = Date(Today.AddDays(7)),
+                ["limit_date"] = Date(DateTime.UtcNow.AddDays(7)),
                 ["message_form"] = "1"
             });
         }

@@ -1,6 +1,7 @@
 // Stands in for the Niobium Studios Daily Rewards plugin (plain stand-in). Nothing in the game supplies the timed rewards list
 // (the plugin's prefab would), so TimedRewards starts with a small fixed list; a prefab placeholder's "rewards" field replaces it.
-// The prize is claimed through the plugin's own interface, which is not part of the game: onClaimPrize fires from ClaimPrize.
+// The prize is claimed through the plugin's own interface, which is not part of the game: onClaimPrize fires from ClaimPrize
+// once the timer has run out (4 hours after the last claim, kept in PlayerPrefs); a claim before that gets nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -58,8 +59,19 @@ namespace NiobiumStudios
             };
         }
 
+        const string CLAIM_KEY = "TimedRewardsClaimTime";
+        const long WAIT_SECONDS = 4 * 3600;
+
         public void ClaimPrize(int index)
         {
+            long now = Time.DeviceUnixTime;
+            string last = PlayerPrefs.GetString(CLAIM_KEY, "");
+            if (last.Length > 0 && now - long.Parse(last) < WAIT_SECONDS)
+            {
+                Debug.Log("TimedRewards: the next prize is not ready yet");
+                return;
+            }
+            PlayerPrefs.SetString(CLAIM_KEY, now.ToString());
             onClaimPrize?.Invoke(index);
         }
     }

@@ -61,6 +61,7 @@ namespace UnityEngine
             Camera.s_fallback = null;
             Time.s_time = Time.s_unscaledTime = 0;
             Time.s_frameCount = 0;
+            Time.s_startUnixTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Time.s_timeScale = 1f;
             Time.s_deltaTime = Time.Frame;
             Random.InitState(Random.DefaultSeed);

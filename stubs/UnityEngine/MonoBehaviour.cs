@@ -172,6 +172,8 @@ namespace UnityEngine
             {
                 mb._awoken = true;
                 Call(mb, Awake);
+                // as Unity does while a script initializes
+                if (!mb._destroyed) Call(mb, OnApplicationPause, false);
             }
             if (mb._enabled && !mb._onEnabled && !mb._destroyed && mb._go.activeInHierarchy)
             {

@@ -32,6 +32,10 @@ namespace UnityEngine
         internal static double s_time, s_unscaledTime;
         internal static int s_frameCount;
         internal static float s_timeScale = 1f, s_deltaTime = Frame;
+        internal static long s_startUnixTime;       // the device's clock (UTC) at Host.Reset
+
+        // The device's clock: moved on by the frames since the start.
+        internal static long DeviceUnixTime { get { return s_startUnixTime + (long)s_unscaledTime; } }
 
         public static float deltaTime { get { return s_deltaTime; } }
         public static float unscaledDeltaTime { get { return Frame; } }
@@ -181,7 +185,16 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static DeviceType deviceType { get { return DeviceType.Handheld; } }
-        public static string deviceUniqueIdentifier { get { return "growtower-device-0001"; } }
+        // Made once for the save folder (the device) and kept in it.
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                string path = Path.Combine(Application.persistentDataPath, "device_id.txt");
+                if (!File.Exists(path)) File.WriteAllText(path, Guid.NewGuid().ToString("N"));
+                return File.ReadAllText(path);
+            }
+        }
     }
 
     public enum TouchPhase { Began }

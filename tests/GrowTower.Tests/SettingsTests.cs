@@ -107,7 +107,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void QuitSavesResumePingsRetentionAndAClaimedTimedRewardIsRemindedIn4Hours()
+        public void QuitSavesResumePingsRetentionAndATimedRewardIsClaimedOnceIn4Hours()
         {
             using GameSession game = new GameSession();
             game.Type("wait 8");
@@ -122,6 +122,9 @@ namespace GrowTower.Tests
             game.Type("quit");
             game.Restart();
             Assert.Contains("_myGoldText \"888\"", game.Type("wait 8", "show Canvas/UIShowCurrency"));
+            int reminders = NotificationManager.Scheduled.Count;
+            game.Type("send TimedRewards ClaimPrize 0");
+            Assert.Equal(reminders, NotificationManager.Scheduled.Count);
         }
     }
 }

@@ -138,6 +138,18 @@ namespace GrowTower.Tests
         }
 
         [Fact]
+        public void AStartAfterTimeAwayOpensTheOfflineReward()
+        {
+            using GameSession game = Saved(() =>
+            {
+                UserTownData.SetUpgradeCnt("bldg_workerhut_02", 1);
+                UserTownData.SetOutTime(Util.GetUnixTime() - 700);
+            });
+            Assert.Contains("_txtWood \"1\"", game.Show(Reward));
+            Assert.Equal(0, UserTownData._outUnixTime);
+        }
+
+        [Fact]
         public void OfflineIncomeFromTheOutTimePaysNormallyOrTwiceWithAnAd()
         {
             using GameSession game = Saved(() => UserTownData.SetUpgradeCnt("bldg_workerhut_02", 1));

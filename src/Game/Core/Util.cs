@@ -9,10 +9,8 @@ using Random = UnityEngine.Random;
 // Small helpers shared by the whole game.
 public static class Util
 {
-    // The game clock: a fixed start date plus the play time, never going back between runs (it resumes from the
-    // last saved clock or the saved leave time). Time only passes while the game runs, so timers and offline
-    // income count play time only.
-    const int START_UNIX_TIME = 1585699200;     // 2020-04-01 00:00:00 UTC
+    // The game clock: the device's clock (UTC) at the start, moved on by the frames since, never going back between
+    // runs (not earlier than the last saved clock or the saved leave time).
     const string CLOCK_KEY = "_clockUnixTime";
     const int CLOCK_SAVE_STEP = 10;
     static int _clockBase = -1;
@@ -31,7 +29,7 @@ public static class Util
         {
             _clockSavePath = Application.persistentDataPath;
             int resume = Math.Max(saved, PlayerPrefs.GetInt("_outUnixTime", 0));
-            _clockBase = Math.Max(START_UNIX_TIME, resume) - (int)now;
+            _clockBase = Math.Max((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), resume) - (int)now;
         }
         _lastRealtime = now;
 
