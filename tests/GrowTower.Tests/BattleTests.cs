@@ -101,14 +101,18 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void WaveClearGoldIsWaveTimesWinGoldDoubledEveryFifthWave()
+        public void WaveClearGoldIsWaveTimesWinGoldDoubledEveryFifthWaveAndTheResultShowsEveryChest()
         {
             using GameSession game = Battle(5);
             game.Type("wait 1");
+            for (int i = 0; i < 8; i++)
+            {
+                UserItemData._waveGetItem.Add(new Item { _iNo = DBLoader.GetBossBoxData(0).BoxNo1 });
+            }
             GameSceneClass._gMGGame._gStageManager.defeatMessage(eTeam.Team2);
             Assert.Equal(5 * 50 * 2, UserData._myRealGold);
             Assert.Equal(10, UserData._myWood);
-            WaitFor(game, Game + "/Result", "NEXT WAVE 6", 5);
+            Assert.Contains("_boxList7", WaitFor(game, Game + "/Result", "NEXT WAVE 6", 5));
             Assert.Equal(6, UserData._myWaveData.idx);
         }
 

@@ -59,7 +59,7 @@ namespace GrowTower.Tests
             game.Type("send UIGetItemPopup OnClickPanel", "tap ItemBoard/ItemTab");
             if (item._unknown)
             {
-                game.Type("tap " + Bag + "/Slot0", "send UIItemInfoPopup OnClickUnknown", "wait 2", "send UIItemInfoPopup OnClose");
+                game.Type("tap " + Bag + "/Slot0", "tap UIItemInfoPopup/Unknown/IdentifyButton", "wait 2", "send UIItemInfoPopup OnClose");
             }
             game.Type("drag " + Bag + "/Slot0 ItemBoard/_invenContent/_uiEquipment/Equipment0");
             Assert.Empty(UserItemData._myItemList);
@@ -141,7 +141,7 @@ namespace GrowTower.Tests
             Cheat(game, "btnClickGold", 1000);
             game.Type("tap ItemBoard/ItemTab", "tap " + Bag + "/Slot0");
             Assert.Contains("IdentifyGold \"100\"", game.Show("UIItemInfoPopup/Unknown"));
-            game.Type("send UIItemInfoPopup OnClickUnknown", "wait 2");
+            game.Type("tap UIItemInfoPopup/Unknown/IdentifyButton", "wait 2");
             Item item = UserItemData._myItemList[0];
             Assert.False(item._unknown);
             Assert.Equal(900, UserData._myRealGold);
@@ -166,7 +166,7 @@ namespace GrowTower.Tests
             game.Type("tap ItemBoard/GemTab", "drag " + Bag + "/Slot1 " + Bag + "/Slot0");
             Assert.Equal(new[] { 50002, 51001, 51001, 52001 }, UserItemData._myGemList.Select(g => g._iNo));
             Assert.Contains("_txtUpgrade \"2\"", game.Show(Bag + "/Slot0"));
-            game.Type("send ItemBoard OnClickCombineJewel", "wait 1");
+            game.Type("tap ItemBoard/_btnCombineJewel", "wait 1");
             Assert.Equal(new[] { 50002, 51002, 52001 }, UserItemData._myGemList.Select(g => g._iNo));
             Assert.Contains("\"index\":\"18\"", game.Log);
         }
