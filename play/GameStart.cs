@@ -25,10 +25,7 @@ public static class GameStart
     // which stays disabled until the battle first shows it.
     static readonly string[][] MainScene =
     {
-        new[] { "Canvas", "UIRoot" },
-        new[] { "Canvas/UIRootLobby", "UIRootLobby" },
-        new[] { "Canvas/UIRootTopBar", "UIRootTopBar" },
-        new[] { "Canvas/UIShowCurrency", "UIShowCurrency" },
+        new[] { "Canvas", "UIRoot" },   // with UIRootLobby, UIRootTopBar and UIShowCurrency (the top bar's + buttons are the currency bar's)
         new[] { "Canvas/UILevelUp", "UILevelUp" },
         new[] { "MGGame", "MGGame" },
         new[] { "MGBg", "MGBg" },
