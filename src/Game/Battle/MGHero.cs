@@ -27,7 +27,8 @@ public class MGHero
             {
                 // The fallen hero leaves the deck's table: its button turns summon-ready.
                 KeyValuePair<ePrefabs, eTeam> key = new KeyValuePair<ePrefabs, eTeam>(_coolDownList[i]._heroKind, _coolDownList[i]._team);
-                if (getHero(key.Key, key.Value) != null && getHero(key.Key, key.Value).getStatus() == eCharacterStatus.Death)
+                CONHero fallen;
+                if (_conHeroDic.TryGetValue(key, out fallen) && fallen.getStatus() == eCharacterStatus.Death)
                 {
                     _conHeroDic.Remove(key);
                 }
