@@ -125,6 +125,7 @@ public class MGChampAi : MonoBehaviour
             }
             yield return null;
         }
+        yield return null;
         act();
     }
 
@@ -156,6 +157,7 @@ public class MGChampAi : MonoBehaviour
 
         _champSkillCnt.Clear();
 
+        yield return null;
         act();
     }
 }
