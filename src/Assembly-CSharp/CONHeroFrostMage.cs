@@ -67,7 +67,7 @@ public class CONHeroFrostMage : CONHero
 	{
 		_addAtkData.dupeData(_hitData);
 		_addAtkData._hitType = eHitType.Slow;
-		_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_nbCOnSkill._addAtkDmgRate * 0.01f + _nbCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * (_nbCOnSkill._addAtkDmgRate * 0.01f + _nbCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+		_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_nbCOnSkill._addAtkDmgRate * 0.01f + _nbCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.FrostMage]._skillLv[1]), getAttackPower()._mPower * (_nbCOnSkill._addAtkDmgRate * 0.01f + _nbCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.FrostMage]._skillLv[1]));
 		_addAtkData._slowTime = 3f;
 		_addAtkData._slowVelRate = -0.3f;
 		_addAtkData._hitColor = eHitColor.Blue;
