@@ -421,7 +421,7 @@ public class UITownBasePopup : UIPopup
             if (bldgList.Count != 0)
             {
                 _txtUpDesc.text = string.Format(Global.getText("townhall_desc2"), Global.getText(bldgList[0]),
-                    Global.getText(bldgList[1]));    
+                    bldgList.Count > 1 ? Global.getText(bldgList[1]) : string.Empty);    
             }
         }
         else if (_bldg.GetBldgData().BldgType == "workerhut")
