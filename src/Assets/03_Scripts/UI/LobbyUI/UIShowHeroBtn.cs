@@ -416,6 +416,7 @@ public class UIShowHeroBtn : MonoBehaviour
             UICursorData._pickHeroName = eHeroName;
             GameSceneClass._gUiCurrency.UpdateEnhanceStone(-costCalUp, true);
             UserData._myHeroData[eHeroName]._enhanceLv++;
+            PlayerPrefEx.setDic<ePrefabs, HeroData>("_myHeroData", UserData._myHeroData);
             updateHeroData();
             detailPopupObj.refreshHeroPopupData(null, false);
             GameSceneClass._gLobbyUiRoot.RefreshBoardTextColor();

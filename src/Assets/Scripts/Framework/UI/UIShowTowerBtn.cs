@@ -320,6 +320,7 @@ public class UIShowTowerBtn : MonoBehaviour
             GameSceneClass._gUiCurrency.UpdateEnhanceStone(-ReduceNum, true);
 
             UserData._myTowerData[eTowerName]._enhanceLv++;
+            PlayerPrefEx.setDic("_myTowerData", UserData._myTowerData);
 
             updateTowerData();
             detailPopupObj.refreshTowerPopupData(null, false);
