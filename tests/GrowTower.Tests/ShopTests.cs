@@ -45,6 +45,7 @@ namespace GrowTower.Tests
             using GameSession game = Start();
             game.Type("send " + Skins + " SetActive 1", "send " + Skins + " OnClickSkin 0", "tap " + Skin2 + "/Buy");
             Assert.Equal(0, UserSkinData.GetUpgradeCnt(1001));
+            Assert.Contains("_txtPrice \"1000\"", game.Show(Skin2));
             game.Type("tap " + FirstReward + "/Close", "send " + Skins + " OnClickSkin 0", "tap " + Skin2 + "/Buy", "tap " + Skin2 + "/_btnEq");
             Assert.Equal(0, UserData._myRealGold);
             Assert.Contains("_lobbyTxtNameList0 \"Golden Castle\"", game.Show(Skins));

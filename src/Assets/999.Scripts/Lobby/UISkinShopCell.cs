@@ -235,7 +235,7 @@ public class UISkinShopCell : MonoBehaviour
 		SetAbillText();
 		SetSpine(skinData);
 		_txtName.text = TextLoader.GetLocalizedText(eLocalTextType.SKINSHOP, _skinData.Index);
-		_txtPrice.text = string.Format(Global.getText("UI_ADS_LEFT"), UserSkinData._adsCntDic[_skinData.Index]);
+		_txtPrice.text = _skinData.NeedIndex == 3 ? string.Format(Global.getText("UI_ADS_LEFT"), UserSkinData._adsCntDic[_skinData.Index]) : _skinData.NeedValue.ToString();
 		_imgNeedIcon.sprite = MGRes.instance.GetItemSprite(skinData.NeedIndex);
 		SetTextColor();
 	}
@@ -310,6 +310,7 @@ public class UISkinShopCell : MonoBehaviour
 				{
 					if(AdNetworkManager.instance.IsRwdAdLoaded() == false) { return; }
 					AdNetworkManager.instance.ShowRewardAd("Skin", 1, rewardDone);
+					break;
 				}
 				else
 				{
@@ -344,6 +345,8 @@ public class UISkinShopCell : MonoBehaviour
 	//광고 시청 완료 시
 	private void rewardDone()
 	{
+		UserSkinData._adsCntDic[_skinData.Index] = 0;
+		UserSkinData.SaveAdsCntData();
 		UserSkinData.SetUpgradeCnt(_skinData.Index);
 		_uiSkinPopup.OnClickSkin(_uiSkinPopup._selectIdx);
 		GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req(GetTypeIndex(_skinData.Type) + 11, _skinData.AdsCnt);
