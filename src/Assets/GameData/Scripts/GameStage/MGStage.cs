@@ -924,8 +924,8 @@ public class MGStage
             {
                 getGold *= rewdDt.BattleValue[1];
             }
-            getJewel = rewdDt.WoodOre[0];
-            GameSceneClass._gUiCurrency.UpdateWood(getJewel, true, false);
+            getJewel = rewdDt.WoodOre[1];
+            GameSceneClass._gUiCurrency.UpdateWood(rewdDt.WoodOre[0], true, false);
             GameSceneClass._gUiCurrency.UpdateJewel(getJewel, true, false);
 
             if (Global._bDuringChampMode)
@@ -943,7 +943,8 @@ public class MGStage
             var b1 = DBLoader.rewardDts[0].ExpVal[(int)ExpCurve.Param2];
             var c1 = DBLoader.rewardDts[0].ExpVal[(int)ExpCurve.Intercept];
 
-            getExp = (int)((a1 * Mathf.Pow(UserData._myWaveData.idx, 2)) - (b1 * UserData._myWaveData.idx) + c1);
+            if (!Global._bDuringChampMode)
+                getExp = (int)((a1 * Mathf.Pow(UserData._myWaveData.idx, 2)) - (b1 * UserData._myWaveData.idx) + c1);
 
             //특성
             getExp = (int)((float)getExp * (1f + (((DBLoader.GetTalentsData("TALENTS_17").IncreaseValue) / 100f) * UserData.GetTalentsUpgrade("TALENTS_17"))));
