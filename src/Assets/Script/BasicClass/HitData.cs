@@ -40,7 +40,7 @@ public class BaseHitData
         _healPower = sHealPower.zero;
         _hitMaxCount = 1;
 
-        _nextData = inNextData._nextData._nextData;
+        _nextData = inNextData;
     }
 
     public void dupeData(BaseHitData inData)
