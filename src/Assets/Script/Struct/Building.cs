@@ -60,7 +60,7 @@ public class Building : MonoBehaviour {
 		{
 			this._spineBldg.skeletonDataAsset = Global._spineBldgDic["bldg_storage"];
 		}
-		if (_bldg._upgradeCnt >= _bldg.GetBldgData().UpgradeCnt)
+		if (_bldg.GetBldgData().UpgradeCnt != -1 && _bldg._upgradeCnt >= _bldg.GetBldgData().UpgradeCnt)
 		{
 			_bldg._upgradeCnt = _bldg.GetBldgData().UpgradeCnt;
 		}

@@ -79,7 +79,7 @@ public class UIBldgListCell : MonoBehaviour
             }
         }
 
-        if (_bldg._upgradeCnt >= _bldg.GetBldgData().UpgradeCnt)
+        if (_bldg.GetBldgData().UpgradeCnt != -1 && _bldg._upgradeCnt >= _bldg.GetBldgData().UpgradeCnt)
             _bldg._upgradeCnt = _bldg.GetBldgData().UpgradeCnt;
 
         _uiSpine.initialSkinName = string.Format("Lv_{0}", (_bldg._upgradeCnt > 0) ? _bldg._upgradeCnt : 1);
@@ -234,7 +234,7 @@ public class UIBldgListCell : MonoBehaviour
                 if (_bldg.GetBldgData().IndexName == "bldg_townhall")
                     GameSceneClass._gTownUiRoot.CellReset();
 
-                if (_bldg._upgradeCnt >= _bldg.GetBldgData().UpgradeCnt)
+                if (_bldg.GetBldgData().UpgradeCnt != -1 && _bldg._upgradeCnt >= _bldg.GetBldgData().UpgradeCnt)
                 {
                     _bldg._upgradeCnt = _bldg.GetBldgData().UpgradeCnt;
                     _goGageLaout.SetActive(false);
