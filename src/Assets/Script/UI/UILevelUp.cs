@@ -17,6 +17,7 @@ public class UILevelUp : MonoBehaviour {
 	ePrefabs _eKind;
 	Vector3 _pos;
 	string _btnName;
+	bool _closing;
 
 	void Awake()
 	{
@@ -30,6 +31,7 @@ public class UILevelUp : MonoBehaviour {
 
 	void OnEnable()
 	{
+		_closing = false;
 		_cg.alpha = 0;
 		DOTween.To(() => _cg.alpha, x => _cg.alpha = x, 1f, 0.2f);
 		_transform.SetAsLastSibling();
@@ -155,6 +157,8 @@ public class UILevelUp : MonoBehaviour {
 	}
 
 	public void OnClose() {
+		if (_closing) return;
+		_closing = true;
 		DOTween.To(() => _cg.alpha, x => _cg.alpha = x, 0f, 0.2f).OnComplete(() => {
 			if (_onEnd != null) {
 				_onEnd();
