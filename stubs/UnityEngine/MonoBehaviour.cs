@@ -30,6 +30,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) { Life.Stop(this, c => c._routine == routine); }
+        public void StopCoroutine(Coroutine routine) { Life.Stop(this, c => c == routine); }
         public void StopAllCoroutines() { Life.Stop(this, c => true); }
     }
 

@@ -7,6 +7,7 @@ public class MGAutoSkill : MonoBehaviour
     private List<CONHero> _heroList;
     private List<CONHero> _selectedHeroList;
     private CONHero _selectedHero = null;
+    private Coroutine _autoSkillCoroutine = null;
 
     private Dictionary<ePrefabs, int> _heroSkillCnt; 
 
@@ -24,7 +25,7 @@ public class MGAutoSkill : MonoBehaviour
     {
         if(UserData._autoSkillOnOff == 1)
         {
-            StartCoroutine(AutoSkill());
+            _autoSkillCoroutine = StartCoroutine(AutoSkill());
         }
         else
         {
@@ -39,7 +40,11 @@ public class MGAutoSkill : MonoBehaviour
 
     public void stopAutoSkill()
     {
-        StopCoroutine(AutoSkill());
+        if (null != _autoSkillCoroutine)
+        {
+            StopCoroutine(_autoSkillCoroutine);
+            _autoSkillCoroutine = null;
+        }
     }
 
     private IEnumerator AutoSkill()
@@ -79,6 +84,7 @@ public class MGAutoSkill : MonoBehaviour
 
             yield return null;
         }
+        yield return null;
         act();
     }
 
