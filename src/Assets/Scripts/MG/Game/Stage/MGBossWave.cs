@@ -67,7 +67,7 @@ public class MGBossWave
                 _groupDelayTimer = 0.4f;
             }
 
-            monSpwanNum = UnityEngine.Random.Range(UserData._selectChampData.MonNums[monGroupCurIdx] - 1, UserData._selectChampData.MonNums[monGroupCurIdx]);
+            monSpwanNum = UnityEngine.Random.Range(UserData._selectChampData.MonNums[monGroupCurIdx] - 1, UserData._selectChampData.MonNums[monGroupCurIdx] + 1);
             generateMonster(monSpwanNum, UserData._selectChampData.MonNames[monGroupCurIdx]
                 , UserData._selectChampData.MonLv, UserData._selectChampData.EnhanceLv, eMonType.Normal);
             monGroupCurIdx++;
