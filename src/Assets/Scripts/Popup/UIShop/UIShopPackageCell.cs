@@ -123,6 +123,11 @@ public class UIShopPackageCell : MonoBehaviour
             _txtBtnSale.gameObject.SetActive(true);
             _goSaleImg.SetActive(true);
         }
+        else
+        {
+            _txtBtnSale.gameObject.SetActive(false);
+            _goSaleImg.SetActive(false);
+        }
 
         for (int i = 0; i < _shopData.BasicVal.Count; ++i)
         {
