@@ -45,6 +45,7 @@ namespace GrowTower.Tests
             using GameSession game = Test();
             int keys = UserItemData._keyCnt;
             double gold = UserData._myRealGold;
+            int wood = UserData._myWood, jewel = UserData._myJewel;
             game.Type("type UIItemBoxBoard/_input 11", "tap UIItemBoxBoard/_btnSort");
             Assert.Contains("_txtTitle \" 1\"", game.Show("UIItemBoxBoard/_scroll"));
             string got = game.Type("tap _btnOpen", "wait 4", "show UIGetItemPopup");
@@ -52,6 +53,8 @@ namespace GrowTower.Tests
             Assert.Contains("_txtCnt \"x100\"", got);
             Assert.Equal(keys - 1, UserItemData._keyCnt);
             Assert.Equal(gold + 100, UserData._myRealGold);
+            Assert.Equal(wood + 10, UserData._myWood);
+            Assert.Equal(jewel, UserData._myJewel);
             Assert.Empty(UserItemData._myItemBoxList);
             Assert.Single(UserItemData._myGemList);
             Item item = Assert.Single(UserItemData._myItemList);

@@ -87,7 +87,6 @@ public class UIGetItemPopup : UIPopup
                     break;
                 case 1:
                     GameSceneClass._gUiCurrency.UpdateWood(tmpItem._upgradeCnt, true, true);
-                    GameSceneClass._gUiCurrency.UpdateJewel(tmpItem._upgradeCnt, true, true);
                     break;
                 case 2:
                     UserStageData._staminaCnt += tmpItem._upgradeCnt;
