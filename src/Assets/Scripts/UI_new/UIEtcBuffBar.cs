@@ -34,7 +34,7 @@ public class UIEtcBuffBar : MonoBehaviour
 
     void OnDisable()
     {
-        StopCoroutine(UpdateTxt());
+        StopAllCoroutines();
     }
 
     private IEnumerator UpdateTxt()
