@@ -107,6 +107,9 @@ namespace GrowTower.Tests
                 "tap TowerDetailPopup/Reinforce1");
             Assert.Contains("reinforce1LvText \"+1\"", game.Show("TowerDetailPopup"));
             Assert.Equal(100 - 10 - 10, UserData._myRealEnhanceStone);
+            game.Type("tap TowerDetailPopup/Reinforce1");
+            Assert.Contains("reinforce1LvText \"+1\"", game.Show("TowerDetailPopup"));
+            Assert.Equal(0, UserData._myTowerData[ePrefabs.RedCannon1]._obtainNum);
             game.Type("tap TowerRemove", "tap TowerRemovePopup/RemoveButton");
             Assert.DoesNotContain("RedCannon1", game.Show("GridTower"));
             Assert.Equal(1000 - 100 - 100 + 50, UserData._myRealGold);

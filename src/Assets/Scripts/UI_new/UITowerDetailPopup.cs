@@ -251,6 +251,8 @@ public class UITowerDetailPopup : MonoBehaviour
     {
         if (reinforceing1OnButton.image.sprite == MGRes.instance._grayBtn)
             return;
+        if (UserData._myTowerData[UICursorData._pickTowerName]._obtainNum < reinforce1NeedNum)
+            return;
 
         int Reinforce1 = DBLoader.GetUpgradeData("TowerReinforce" + UserData._myTowerData[UICursorData._pickTowerName]._starGrade).CostFirst * (reinforce1Lv + 1);
         double _numRe = Math.Ceiling(Reinforce1 * (1 + (UserTownData.GetUpgradeCnt("bldg_lab_05") * DBLoader.GetBldgData("bldg_lab_05").UpgradeVal)));
@@ -265,6 +267,8 @@ public class UITowerDetailPopup : MonoBehaviour
     void reinforceing2BtnClick()
     {
         if (reinforceing2OnButton.image.sprite == MGRes.instance._grayBtn)
+            return;
+        if (UserData._myTowerData[UICursorData._pickTowerName]._obtainNum < reinforce2NeedNum)
             return;
 
         int Reinforce2 = DBLoader.GetUpgradeData("TowerReinforce" + UserData._myTowerData[UICursorData._pickTowerName]._starGrade).CostFirst * (reinforce2Lv + 1);
