@@ -51,7 +51,7 @@ public class UIHeroBtnBattle : MonoBehaviour {
 		NextState ();
 	}
 	void Update () {
-		if (_myStat == eHeroBtnState.SummonAble && GamePlayData._wpDic[eTeam.Team1] <= _summonCost) {
+		if (_myStat == eHeroBtnState.SummonAble && GamePlayData._wpDic[eTeam.Team1] < _summonCost) {
 			_myStat = eHeroBtnState.SummonUnable;
 		} else if (_myStat == eHeroBtnState.SummonAble && GamePlayData._wpDic[eTeam.Team1] >= _summonCost){
 			_myStat = eHeroBtnState.SummonAble;
@@ -150,13 +150,20 @@ public class UIHeroBtnBattle : MonoBehaviour {
 		_heroImg.sprite = Global._sprDic [_sbImg.ToString ()];
 		_SkillCoolTime.gameObject.SetActive(true);
 		_myHero = GameSceneClass._gMGGame._gHeroManager.getHero (_myKind, eTeam.Team1);
-		_skillCost = _myHero.getSkillWp ();
-		_wpCostText.text = _skillCost.ToString ();
+		if (_myHero != null) {
+			_skillCost = _myHero.getSkillWp ();
+			_wpCostText.text = _skillCost.ToString ();
+		}
 
 		while (_myStat == eHeroBtnState.SkillCooling) {
 			_SkillCoolTime.fillAmount = GameSceneClass._gMGGame._gHeroManager.getHeroSkillCoolRate (_myKind,eTeam.Team1);
-			if(_myHero == null)
+			if(_myHero == null) {
 				_myHero = GameSceneClass._gMGGame._gHeroManager.getHero (_myKind, eTeam.Team1);
+				if (_myHero != null) {
+					_skillCost = _myHero.getSkillWp ();
+					_wpCostText.text = _skillCost.ToString ();
+				}
+			}
 			
 			if (_myHero != null && _myHero.ableToUseSkill()) {
 				_myStat = eHeroBtnState.SkillAble;
