@@ -88,9 +88,10 @@ public class CONSkillCC : MonoBehaviour {
         _sbSub.Append( inData._hitType.ToString());
 
         BaseHitData dt;
-        if (_myHitCCDic.TryGetValue(inData._hitType, out dt))
+        if (!_myHitCCDic.TryGetValue(inData._hitType, out dt))
         {
             Debug.Log("=== inData._hitType : " + inData._hitType.ToString());
+            ((CONCharacter)_myEn).changeColor(inData._hitColor);
             if (!_myHitCCDic.ContainsKey(inData._hitType))
             {
                 _myHitCCDic.Add(inData._hitType, inData);
@@ -167,7 +168,7 @@ public class CONSkillCC : MonoBehaviour {
         }
         else if (dt._nextData._nextType == eNextHit.None)
         {
-            if(dt._hitType != eHitType.Heal)
+            if(dt._hitType != eHitType.Heal && !_myHitCCDic.ContainsKey(eHitType.Stun))
                 ((CONCharacter)_myEn).setStatus(eCharacterStatus.Move);
         }
     }
@@ -278,7 +279,8 @@ public class CONSkillCC : MonoBehaviour {
 
         _myEn._myVelocity = Vector3.zero;
 
-        ((CONCharacter)_myEn).setStatus(eCharacterStatus.DamageOut);
+        if (((CONCharacter)_myEn).getStatus() != eCharacterStatus.Stun)
+            ((CONCharacter)_myEn).setStatus(eCharacterStatus.DamageOut);
 
         _myEn._myTransform.position = new Vector3(_myEn._myTransform.position.x, _myEn._myGeneratedYPos, _myEn._myTransform.position.z);
 
