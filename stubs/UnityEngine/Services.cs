@@ -120,7 +120,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
-    public enum SystemLanguage { Chinese = 6, English = 10, Korean = 23 }
+    public enum SystemLanguage { Chinese = 6, English = 10, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41 }
 
     public static class Application
     {

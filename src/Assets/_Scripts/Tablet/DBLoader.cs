@@ -41,6 +41,8 @@ public class TextLoader : MonoBehaviour
                     _langCode = eLangCode.ENG;
                     break;
                 case SystemLanguage.Chinese:
+                case SystemLanguage.ChineseSimplified:
+                case SystemLanguage.ChineseTraditional:
                     _langCode = eLangCode.CHN;
                     break;
             }
