@@ -334,6 +334,8 @@ public static class Util
             case SystemLanguage.Korean:
                 return "KOR";
             case SystemLanguage.Chinese:
+            case SystemLanguage.ChineseSimplified:
+            case SystemLanguage.ChineseTraditional:
                 return "CHN";
             default:
                 return "ENG";
