@@ -39,6 +39,7 @@ public class CONCharacter : CONEntity
 	protected eMoveDir _moveDir;
 	private float tDistanceInMove;
 	private float tDistanceInWait;
+	private int _targetWatchId;
 
 	// Comp
 	public string _attackType;
@@ -264,6 +265,7 @@ public class CONCharacter : CONEntity
 		{
 			_myCurHP += inPower._hPower;
 		}
+		_myCurHP = Mathf.Min (_myCurHP, (float)_myCharDt.getHP ());
 
 
 		return bDeath;
@@ -806,10 +808,15 @@ public class CONCharacter : CONEntity
 
 	IEnumerator<float> checkTargetChar()
 	{
+		int watchId = ++_targetWatchId;
 		bool bDone = false;
 		while (!bDone) 
 		{
-			if (_myTargetChar != null) 
+			if (_myTargetChar == null || watchId != _targetWatchId) 
+			{
+				bDone = true;
+			}
+			else
 			{
 				if (_myTargetChar.getStatus () == eCharacterStatus.Death || _myTargetChar.getStatus () == eCharacterStatus.DeathAway) 
 				{
