@@ -261,7 +261,7 @@ public class MyCharacterData
 
 					if (suffixData.UnitType.Length > 0)
 					{
-						bFlag = suffixData.UnitType == _baseDt.UnitType;
+						bFlag = (suffixData.Type.Length == 0 || bFlag) && suffixData.UnitType == _baseDt.UnitType;
 						if (suffixData.AttackType.Length == 0)
 						{
 							if (bFlag)
@@ -633,7 +633,7 @@ public class MyCharacterData
 			_baseEnhanceDamage = _baseAttackDamage * (DBLoader.extraValDts[0].MonEnhanceAtkVal * enhanceLevel);
 		}
 
-		if (isMinion)
+		else if (isMinion)
 		{
 			_baseEnhanceDamage = _baseAttackDamage * (DBLoader.extraValDts[0].MinionEnhanceVal * enhanceLevel);
 		}
