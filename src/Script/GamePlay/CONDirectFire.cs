@@ -91,6 +91,8 @@ public class CONDirectFire : CONProjectile
 
         _bRotate = true;
 
+        _bFxIceBlast = false;
+
         setTeam(inTeam);
         _myTargetPos = targetVec;
         _attackColliderObj.SetActive(true);
