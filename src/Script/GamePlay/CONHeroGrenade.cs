@@ -79,7 +79,7 @@ public class CONHeroGrenade : CONProjectile
         {
             CONEntity tempObj;
             tempObj     = GameSceneClass._gMGPool.createObj( ePrefabs.WideAreaAtk, _myTransform.position);
-            ((CONWAatk)tempObj).shoot(_myTransform.position, _myTeam, _realData, ePrefabs.Fx_BombBlast );
+            ((CONWAatk)tempObj).shootWide(_myTransform.position, _myTeam, _realData, ePrefabs.Fx_BombBlast, _tempCenter, _tempSize);
 
             setActive(false);
         }
