@@ -1,4 +1,4 @@
-// The battle's controls (J2-J6): hero buttons, auto-skill and auto-battle, play speed, pause/leave/quit, ads between auto waves.
+// The battle's controls: hero buttons, auto-skill and auto-battle, play speed, pause/leave/quit, ads between auto waves.
 using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
@@ -29,7 +29,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J2_HeroButtonCastsTheSkillForWpAndSummonsTheFallenHeroAgain()
+        public void HeroButtonCastsTheSkillForWpAndSummonsTheFallenHeroAgain()
         {
             using GameSession game = Battle(3);
             game.Type("tap " + Paladin);
@@ -54,7 +54,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J3_AutoSkillPassCostsGoldThenSkillsCastThemselvesAndAutoBattleChainsTheNextWave()
+        public void AutoSkillPassCostsGoldThenSkillsCastThemselvesAndAutoBattleChainsTheNextWave()
         {
             using GameSession game = Battle(0, g =>
             {
@@ -77,7 +77,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J4_SpeedButtonCyclesTheAllowedRatesAndASpeedItemAddsX3()
+        public void SpeedButtonCyclesTheAllowedRatesAndASpeedItemAddsX3()
         {
             using GameSession game = Battle();
             string speed = Game + "/Speed/SpeedButton";
@@ -98,7 +98,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J5_PauseStopsTimeResumeRestartsItMainMenuLeavesAndBackAsksToQuit()
+        public void PauseStopsTimeResumeRestartsItMainMenuLeavesAndBackAsksToQuit()
         {
             using GameSession game = Battle();
             game.Type("wait 2", "tap Canvas/UIRootTopBar/_pauseBtnObj");
@@ -123,7 +123,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J6_AutoBattleShowsTheServersInterstitialBetweenWavesLogsItAndGoesOn()
+        public void AutoBattleShowsTheServersInterstitialBetweenWavesLogsItAndGoesOn()
         {
             using GameSession game = Battle(0, g =>
             {

@@ -1,4 +1,4 @@
-// The wave battle (J1): the lobby's Battle button to a win or a loss, and the rules it rests on.
+// The wave battle: the lobby's Battle button to a win or a loss, and the rules it rests on.
 using System;
 using UnityEngine;
 using Xunit;
@@ -54,7 +54,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J1_BattleButtonPlaysWaveOneToAWinWhoseRewardIsShownAndSaved()
+        public void BattleButtonPlaysWaveOneToAWinWhoseRewardIsShownAndSaved()
         {
             using GameSession game = Battle();
             Assert.Contains("_waveNumText \"WAVE 1\"", game.Show(Game + "/WaveBar"));

@@ -1,4 +1,4 @@
-// Items (J12) and the item cheats of J26: chests and keys, equipment and gems, enhance, identify, discard, storage, keys.
+// Items and the item cheats: chests and keys, equipment and gems, enhance, identify, discard, storage, keys.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +40,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J12_ChestOpenedWithAKeyFillsTheBagAndItsItemIsEquipped()
+        public void ChestOpenedWithAKeyFillsTheBagAndItsItemIsEquipped()
         {
             using GameSession game = Test();
             int keys = UserItemData._keyCnt;
@@ -76,7 +76,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J24_WaveTwoItemTutorialOpensItsChestAndMergesAGem()
+        public void WaveTwoItemTutorialOpensItsChestAndMergesAGem()
         {
             using GameSession game = new GameSession();
             game.Type("wait 8");

@@ -1,4 +1,4 @@
-// The lobby's progression (J7-J10, J17, J24) and its TEST-build cheats (J26): upgrades, heroes, towers, return, talents, tutorials.
+// The lobby's progression and its TEST-build cheats: upgrades, heroes, towers, return, talents, tutorials.
 using System;
 using UnityEngine;
 using Xunit;
@@ -40,7 +40,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J7_GateMinionAndTenLevelUpsAreChargedAndSaved()
+        public void GateMinionAndTenLevelUpsAreChargedAndSaved()
         {
             using GameSession game = Saved();
             Cheat(game, "btnClickGold", 10000);
@@ -60,7 +60,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J8_StageRewardHeroIsRemovedEquippedLevelledEnhancedAndShown()
+        public void StageRewardHeroIsRemovedEquippedLevelledEnhancedAndShown()
         {
             using GameSession game = Saved(() =>
             {
@@ -89,7 +89,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J9_TowerIsBuiltEquippedLevelledReinforcedAndScrapped()
+        public void TowerIsBuiltEquippedLevelledReinforcedAndScrapped()
         {
             using GameSession game = Saved(() => OwnGem(50001));
             Cheat(game, "btnClickRes", 100);
@@ -119,7 +119,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J10_ReturnResetsProgressAndPaysStones()
+        public void ReturnResetsProgressAndPaysStones()
         {
             using GameSession game = Saved(() =>
             {
@@ -136,7 +136,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J17_TalentPointIsSpentSavedAndResetBehindAnAd()
+        public void TalentPointIsSpentSavedAndResetBehindAnAd()
         {
             using GameSession game = Saved();
             game.Type("tap Talents/Cells/Cell0", "tap Talents/Plus");
@@ -150,7 +150,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J24_WaveThreeOpensTheTowerTabAndItsTutorialBuildsAndEquips()
+        public void WaveThreeOpensTheTowerTabAndItsTutorialBuildsAndEquips()
         {
             using GameSession game = Saved(() =>
             {

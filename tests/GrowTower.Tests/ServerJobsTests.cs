@@ -1,4 +1,4 @@
-// Server jobs against the server stand-in: ranking (J18), mail (J19), profile and nickname (J20), update check (J25).
+// Server jobs against the server stand-in: ranking, mail, profile and nickname, update check.
 using UnityEngine;
 using Xunit;
 
@@ -22,7 +22,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J18_RankPopupListsWorldTopAndMyRangeInOrder()
+        public void RankPopupListsWorldTopAndMyRangeInOrder()
         {
             using GameSession game = new GameSession();
             game.Type("wait 8");
@@ -36,7 +36,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J19_MailIsReceivedIntoCurrencyAndDroppedByTheServer()
+        public void MailIsReceivedIntoCurrencyAndDroppedByTheServer()
         {
             using GameSession game = new GameSession();
             game.Type("wait 8");
@@ -68,7 +68,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J20_NicknameTakenIsRefusedAndAFreeOneIsSaved()
+        public void NicknameTakenIsRefusedAndAFreeOneIsSaved()
         {
             using GameSession game = new GameSession();
             game.Type("wait 8");
@@ -86,7 +86,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J25_NewerServerVersionHoldsTheUpdatePanelAndOpensTheStore()
+        public void NewerServerVersionHoldsTheUpdatePanelAndOpensTheStore()
         {
             using GameSession game = new GameSession();
             game.Server.Version = "1.7.84";

@@ -1,4 +1,4 @@
-// The option popup (J21), the TEST build's cheats (J26) and what the game does in the background (J27): saving on pause
+// The option popup, the TEST build's cheats and what the game does in the background: saving on pause
 // and quit, the retention ping on resume, local reminders.
 using System.Linq;
 using Assets.SimpleAndroidNotifications;

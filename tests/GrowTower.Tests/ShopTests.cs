@@ -1,4 +1,4 @@
-// Shop, skins and rewards (J13-J15, J22, J23): billing answers unpaid, ad offers, skin shop, ad rewards, rate us, first and timed rewards.
+// Shop, skins and rewards: billing answers unpaid, ad offers, skin shop, ad rewards, rate us, first and timed rewards.
 using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -26,7 +26,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J13_RealMoneyBuyIsRefusedUnpaidAndAnAdOfferGrantsItsProduct()
+        public void RealMoneyBuyIsRefusedUnpaidAndAnAdOfferGrantsItsProduct()
         {
             using GameSession game = Start();
             game.Type("tap " + Gold2 + "/_btnBuy");
@@ -40,7 +40,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J14_SkinIsRefusedWithoutGoldThenChargedOwnedAndEquipped()
+        public void SkinIsRefusedWithoutGoldThenChargedOwnedAndEquipped()
         {
             using GameSession game = Start();
             game.Type("send " + Skins + " SetActive 1", "send " + Skins + " OnClickSkin 0", "tap " + Skin2 + "/Buy");
@@ -56,7 +56,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J15_EverySecondPlayTheLobbyOffersGoldForAnAd()
+        public void EverySecondPlayTheLobbyOffersGoldForAnAd()
         {
             using GameSession game = Start();
             UserData._myAutoBalData.playCount = 2;
@@ -71,7 +71,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J22_RateUsOpensTheStoreAboveThreeStarsElseTheMail()
+        public void RateUsOpensTheStoreAboveThreeStarsElseTheMail()
         {
             using GameSession game = Start();
             string high = game.Type("send " + RateUs + " SetActive 1", "tap " + RateUs + "/Star4", "tap " + RateUs + "/OK");
@@ -82,7 +82,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J23_FirstRewardCreditsOnceAndTheShipPaysTwiceWithTheAd()
+        public void FirstRewardCreditsOnceAndTheShipPaysTwiceWithTheAd()
         {
             using GameSession game = Start();
             Assert.Contains("_goldRewardText \"1000\"", game.Show(FirstReward));

@@ -1,4 +1,4 @@
-// Stamina and the modes that spend it (J16): the energy popup, a stage of the map, infinity mode and boss (champ) mode.
+// Stamina and the modes that spend it: the energy popup, a stage of the map, infinity mode and boss (champ) mode.
 using System;
 using UnityEngine;
 using Xunit;

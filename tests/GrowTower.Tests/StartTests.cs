@@ -1,4 +1,4 @@
-// The start (J25, J27): title, handshake with the server stand-in, loading, lobby top bar; quitting saves.
+// The start: title, handshake with the server stand-in, loading, lobby top bar; quitting saves.
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +9,7 @@ namespace GrowTower.Tests
         const string Currency = "Canvas/UIShowCurrency";
 
         [Fact]
-        public void J25_StartReachesLobbyWithStartingCurrencyAfterTheStartupSequence()
+        public void StartReachesLobbyWithStartingCurrencyAfterTheStartupSequence()
         {
             using GameSession game = new GameSession();
             string shown = game.Type("wait 8", "show " + Currency, "show MGScene");
@@ -32,7 +32,7 @@ namespace GrowTower.Tests
         }
 
         [Fact]
-        public void J27_QuitSavesAndTheSameSaveFolderStartsWithTheSameValues()
+        public void QuitSavesAndTheSameSaveFolderStartsWithTheSameValues()
         {
             using GameSession game = new GameSession();
             game.Type("wait 8");

@@ -1,4 +1,4 @@
-// The town (J11): opened by its tutorial at wave 5, buildings built and upgraded on the game clock, workers' income,
+// The town: opened by its tutorial at wave 5, buildings built and upgraded on the game clock, workers' income,
 // sub-upgrades (workers, lab, guild heroes, barrack minions) and the offline income paid on resume.
 using System;
 using UnityEngine;
