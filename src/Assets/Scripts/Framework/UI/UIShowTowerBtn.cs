@@ -137,8 +137,6 @@ public class UIShowTowerBtn : MonoBehaviour
         reinforce2Lv = UserData._myTowerData[eTowerName]._reinforce2Lv;
         reinforce2NeedNum = DBLoader.upgradeDts[8].CostFirst + reinforce2Lv;
 
-        var ___upgradeMaterialNeedNum = UserData._myTowerData[eTowerName]._obtainNum;
-
         enhanceLvText.text = towerEnhanceLv.ToString();
         attackPowerText.text = Util.GetNumberByKMBT(_myTowerDt.getAttackDamage());
         levelText.text = UserData._myTowerData[eTowerName]._myLv.ToString();
