@@ -149,11 +149,7 @@ public class UIHeroBtnBattle : MonoBehaviour {
 		_sbImg.AppendFormat ("{0}Off", _myKind.ToString());
 		_heroImg.sprite = Global._sprDic [_sbImg.ToString ()];
 		_SkillCoolTime.gameObject.SetActive(true);
-		_myHero = GameSceneClass._gMGGame._gHeroManager.getHero (_myKind, eTeam.Team1);
-		if (_myHero != null) {
-			_skillCost = _myHero.getSkillWp ();
-			_wpCostText.text = _skillCost.ToString ();
-		}
+		_myHero = null;
 
 		while (_myStat == eHeroBtnState.SkillCooling) {
 			_SkillCoolTime.fillAmount = GameSceneClass._gMGGame._gHeroManager.getHeroSkillCoolRate (_myKind,eTeam.Team1);
