@@ -53,7 +53,7 @@ public class CONHeroRangus : CONHero{
 
     public override void attackAddRange(){
         this._addAtkData.dupeData(this._hitData);
-        this._addAtkData._attackPower = new sAttackPower(this.getAttackPower()._pPower * ((this._rConSkill._addAtkDmgRate * .01f) + (this._rConSkill._addAtckAddRate * .01f) * UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * ((this._rConSkill._addAtkDmgRate * .01f) + (this._rConSkill._addAtckAddRate * .01f) * UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+        this._addAtkData._attackPower = new sAttackPower(this.getAttackPower()._pPower * ((this._rConSkill._addAtkDmgRate * .01f) + (this._rConSkill._addAtckAddRate * .01f) * UserData._myHeroData[_myKind]._skillLv[1]), getAttackPower()._mPower * ((this._rConSkill._addAtkDmgRate * .01f) + (this._rConSkill._addAtckAddRate * .01f) * UserData._myHeroData[_myKind]._skillLv[1]));
 
         this._addAtkData._hitMaxCount = 1;
 

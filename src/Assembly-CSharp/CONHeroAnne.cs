@@ -43,7 +43,7 @@ public class CONHeroAnne : CONHero
 		if (bOnOff)
 		{
 			_addAtkData.dupeData(_hitData);
-			_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_aConSkill._addAtkDmgRate * 0.01f + _aConSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * (_aConSkill._addAtkDmgRate * 0.01f + _aConSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+			_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_aConSkill._addAtkDmgRate * 0.01f + _aConSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]), getAttackPower()._mPower * (_aConSkill._addAtkDmgRate * 0.01f + _aConSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]));
 			_addAtkData._hitMaxCount = 100;
 			_addAtkData._dotDurTime = _aConSkill._addAtkDur;
 			_addAtkData._hitType = eHitType.Dot;

@@ -44,7 +44,7 @@ public class CONHeroBlackmask : CONHero
 		{
 			_addAtkData.dupeData(_hitData);
 			_addAtkData._hitType = eHitType.Airborne;
-			_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_bmCOnSKill._addAtkDmgRate * 0.01f + _bmCOnSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * (_bmCOnSKill._addAtkDmgRate * 0.01f + _bmCOnSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+			_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_bmCOnSKill._addAtkDmgRate * 0.01f + _bmCOnSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]), getAttackPower()._mPower * (_bmCOnSKill._addAtkDmgRate * 0.01f + _bmCOnSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]));
 			_addAtkData._hitMaxCount = 100;
 			_addAtkData._durTime = 0f;
 			float shootX = 0f;

@@ -47,7 +47,7 @@ public class CONHeroChacara : CONHero
 	{
 		_addAtkData.dupeData(_hitData);
 		_addAtkData._hitType = eHitType.Airborne;
-		_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_ccConSKill._addAtkDmgRate * 0.01f + _ccConSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * (_ccConSKill._addAtkDmgRate * 0.01f + _ccConSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+		_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_ccConSKill._addAtkDmgRate * 0.01f + _ccConSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]), getAttackPower()._mPower * (_ccConSKill._addAtkDmgRate * 0.01f + _ccConSKill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]));
 		_addAtkData._hitMaxCount = 1;
 		for (int i = 0; i < _atkAddTargetList.Count; i++)
 		{

@@ -37,7 +37,7 @@ public class CONHeroDrock : CONHero
 		base.attackAddRange();
 		_targetPos = _myTransform.position;
 		_headDt._hitType = eHitType.Heal;
-		_headDt._healPower._hPower = ((CONSkillDrock)_myCONSkill)._healRate * 0.01f + ((CONSkillDrock)_myCONSkill)._healRatePerLv * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1];
+		_headDt._healPower._hPower = ((CONSkillDrock)_myCONSkill)._healRate * 0.01f + ((CONSkillDrock)_myCONSkill)._healRatePerLv * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1];
 		_headDt._healPower._type = ePowerType.Rate;
 		_headDt._hitMaxCount = ((CONSkillDrock)_myCONSkill)._hitMaxCount;
 		CONEntity healEn = GameSceneClass._gMGPool.createObj(ePrefabs.WideAreaHeal, _targetPos);

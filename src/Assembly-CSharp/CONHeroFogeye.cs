@@ -51,7 +51,7 @@ public class CONHeroFogeye : CONHero
 	{
 		_addAtkData.dupeData(_hitData);
 		_addAtkData._hitType = eHitType.Stun;
-		_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_feCOnSkill._addAtkDmgRate * 0.01f + _feCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * (_feCOnSkill._addAtkDmgRate * 0.01f + _feCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+		_addAtkData._attackPower = new sAttackPower(getAttackPower()._pPower * (_feCOnSkill._addAtkDmgRate * 0.01f + _feCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]), getAttackPower()._mPower * (_feCOnSkill._addAtkDmgRate * 0.01f + _feCOnSkill._addAtckAddRate * 0.01f * (float)UserData._myHeroData[_myKind]._skillLv[1]));
 		_addAtkData._hitMaxCount = _feCOnSkill._addAtkHitCount;
 		_addAtkData._stunTime = _feCOnSkill._addAtkStunTime;
 		CONEntity grenadeEn = GameSceneClass._gMGPool.createObj(ePrefabs.FogeyeGrenade, _shootTsAdd.position);

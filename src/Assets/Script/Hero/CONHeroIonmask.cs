@@ -49,7 +49,7 @@ public class CONHeroIonmask : CONHero {
         }
 
         this._addAtkData.dupeData(this._hitData);
-        this._addAtkData._attackPower = new sAttackPower(this.getAttackPower()._pPower * ((this._imConSKill._addAtkDmgRate * .01f) + (this._imConSKill._addAtckAddRate * .01f) * UserData._myHeroData[ePrefabs.Archer]._skillLv[1]), getAttackPower()._mPower * ((this._imConSKill._addAtkDmgRate * .01f) + (this._imConSKill._addAtckAddRate * .01f) * UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+        this._addAtkData._attackPower = new sAttackPower(this.getAttackPower()._pPower * ((this._imConSKill._addAtkDmgRate * .01f) + (this._imConSKill._addAtckAddRate * .01f) * UserData._myHeroData[_myKind]._skillLv[1]), getAttackPower()._mPower * ((this._imConSKill._addAtkDmgRate * .01f) + (this._imConSKill._addAtckAddRate * .01f) * UserData._myHeroData[_myKind]._skillLv[1]));
 
         this._addAtkData._hitMaxCount = this._imConSKill._addAtkCount;
 

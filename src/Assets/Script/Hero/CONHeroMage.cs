@@ -56,7 +56,7 @@ public class CONHeroMage : CONHero {
 
 	public override void attackAddRange(){
 		this._addAtkData.dupeData(this._hitData);
-		this._addAtkData._attackPower = new sAttackPower(this.getAttackPower()._pPower * ((this._jConSkill._addAtkDmgRate * .01f) + (this._jConSkill._addAtckAddRate * .01f) * UserData._myHeroData[ePrefabs.Archer]._skillLv[1]),	getAttackPower()._mPower * ((this._jConSkill._addAtkDmgRate * .01f) + (this._jConSkill._addAtckAddRate * .01f) * UserData._myHeroData[ePrefabs.Archer]._skillLv[1]));
+		this._addAtkData._attackPower = new sAttackPower(this.getAttackPower()._pPower * ((this._jConSkill._addAtkDmgRate * .01f) + (this._jConSkill._addAtckAddRate * .01f) * UserData._myHeroData[_myKind]._skillLv[1]),	getAttackPower()._mPower * ((this._jConSkill._addAtkDmgRate * .01f) + (this._jConSkill._addAtckAddRate * .01f) * UserData._myHeroData[_myKind]._skillLv[1]));
 
 		this._addAtkData._hitMaxCount = 1;
 
