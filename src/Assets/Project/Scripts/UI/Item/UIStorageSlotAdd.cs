@@ -64,9 +64,6 @@ public class UIStorageSlotAdd : MonoBehaviour
             else if (UserData._AdsItemCnt == 1)
             {
                 AdNetworkManager.instance.ShowRewardAd("_AdsItemCnt", 1, rewardDone);
-                UserData._AdsItemCnt = DBLoader.rewardDts[0].StorageAdsCnt;
-                PlayerPrefEx.setInt("_AdsItemCnt", UserData._AdsItemCnt);
-                _txtAdsCnt.text = string.Format(Global.getText("UI_ADS_LEFT"), UserData._AdsItemCnt);
             }
         }
         else if (GameSceneClass._gUIItemBoard._tabIdx == 1)
@@ -89,9 +86,6 @@ public class UIStorageSlotAdd : MonoBehaviour
             else if (UserData._AdsGemCnt == 1)
             {
                 AdNetworkManager.instance.ShowRewardAd("_AdsGemCnt", 1, rewardDone);
-                UserData._AdsGemCnt = DBLoader.rewardDts[0].StorageAdsCnt;
-                PlayerPrefEx.setInt("_AdsGemCnt", UserData._AdsGemCnt);
-                _txtAdsCnt.text = string.Format(Global.getText("UI_ADS_LEFT"), UserData._AdsGemCnt);
             }
         }
     }
@@ -101,11 +95,17 @@ public class UIStorageSlotAdd : MonoBehaviour
         if (GameSceneClass._gUIItemBoard._tabIdx == 0)
         {
             UserItemData._itemStorageCnt++;
+            UserData._AdsItemCnt = DBLoader.rewardDts[0].StorageAdsCnt;
+            PlayerPrefEx.setInt("_AdsItemCnt", UserData._AdsItemCnt);
+            _txtAdsCnt.text = string.Format(Global.getText("UI_ADS_LEFT"), UserData._AdsItemCnt);
             GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req((int)InterstitialAdsSystem.AdsSystemType.ItemStorage, 2);
         }
         else if (GameSceneClass._gUIItemBoard._tabIdx == 1)
         {
             UserItemData._gemStorageCnt++;
+            UserData._AdsGemCnt = DBLoader.rewardDts[0].StorageAdsCnt;
+            PlayerPrefEx.setInt("_AdsGemCnt", UserData._AdsGemCnt);
+            _txtAdsCnt.text = string.Format(Global.getText("UI_ADS_LEFT"), UserData._AdsGemCnt);
             GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req((int)InterstitialAdsSystem.AdsSystemType.GemStorage, 2);
         }
 
