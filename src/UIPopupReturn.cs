@@ -56,14 +56,14 @@ public class UIPopupReturn : UIPopup
         {
             _bNormalReturn = false;
             AdNetworkManager.instance.ShowRewardAd("AdsReturn", 1, rewardDone);
-            UserData._AdsReturnCnt = DBLoader.rewardDts[0].ReturnAdsCnt;
-            PlayerPrefEx.setInt("_AdsReturnCnt", UserData._AdsReturnCnt);
-            _adsReturnCntText.text = UserData._AdsReturnCnt.ToString();
         }
     }
 
     void rewardDone()
     {
+        UserData._AdsReturnCnt = DBLoader.rewardDts[0].ReturnAdsCnt;
+        PlayerPrefEx.setInt("_AdsReturnCnt", UserData._AdsReturnCnt);
+        _adsReturnCntText.text = UserData._AdsReturnCnt.ToString();
         GameSceneClass._gNetworkManager.Protocol_log_interstitial_Req(2, 2);
         processReturn();
     }
